@@ -112,6 +112,7 @@ public class Block : MonoBehaviour
 	
 	public enum State {
 		palette,
+		tool = palette,
 		preview,
 		dropped,
 		dragging

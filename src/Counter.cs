@@ -161,7 +161,7 @@ public class Counter : MonoBehaviour
         SetValue(value + valueToAdd);
     }
 
-    public void SetValueToAdd(float valueToAdd, bool withReset)
+    public void SetValueToAdd(float valueToAdd, bool withReset = false)
     {
         SetValueToAdd(valueToAdd, withReset, addingTime);
     }

@@ -48,7 +48,7 @@ public class MathForKidsSage : Sage
         // Start also runs in the editor, so menu building is restricted to play mode.
         if (Application.isPlaying)
         {
-            currentTestSet = Lms.GetTestSet(skin.rootTestSetId);
+            currentTestSet = lms.Lms.GetTestSet(skin.rootTestSetId);
             ShowMenuFor(currentTestSet);
         }
     }
@@ -75,7 +75,7 @@ public class MathForKidsSage : Sage
 
         InitEmittersPointers();
 
-        currentTestSet = Lms.GetTestSet(skin.rootTestSetId);
+        currentTestSet = lms.Lms.GetTestSet(skin.rootTestSetId);
 
         ShowMenuFor(currentTestSet);
 
@@ -92,7 +92,7 @@ public class MathForKidsSage : Sage
         InitEmittersPointers();
         InitToysSprites();
 
-        currentTestSet = Lms.GetTestSet(skin.rootTestSetId);
+        currentTestSet = lms.Lms.GetTestSet(skin.rootTestSetId);
 
         ShowMenuFor(currentTestSet);
     }
@@ -251,7 +251,7 @@ public class MathForKidsSage : Sage
             return;
         }
         // Each answer tile reacts only once; taps on an already marked answer are ignored.
-        if (av.answer.state != Answer.State.unanswered)
+        if (av.answer.state != lms.Answer.State.untouched)
         {
             return;
         }
@@ -262,7 +262,7 @@ public class MathForKidsSage : Sage
         if (av.answer.IsCorrect())
         {
             App.PlayOneShot(App.app.lms.sounds.correctAnswer);
-            av.SetState(Answer.State.correct);
+            av.SetState(lms.Answer.State.correct);
             balloonsParams.Fireworks2(av.gameObject, skin.answerCorrectConfetti, 8);
             if (firstTime)
             {
@@ -281,7 +281,7 @@ public class MathForKidsSage : Sage
         else
         {
             App.PlayOneShot(App.app.lms.sounds.incorrectAnswer);
-            av.SetState(Answer.State.incorrect);
+            av.SetState(lms.Answer.State.incorrect);
             if (firstTime)
             {
                 App.app.points.SetValueToAdd(-20);

@@ -1,0 +1,159 @@
+// The player's side of the engine: typed commands become pointer presses, moves and keys, and what a player
+// would see on the screen is printed.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Player
+{
+    public const float FrameTime = 1f / 30f;
+
+    public static bool Start(string scene)
+    {
+        Host.Reset();
+        SceneRegistry.RegisterAll();
+        if (!SceneRegistry.Names().Contains(scene)) return false;
+        Host.LoadScene(scene);
+        Run(0.5f);
+        return true;
+    }
+
+    public static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds - 0.001f; t += FrameTime) Host.Frame(FrameTime);
+    }
+
+    /// <summary>Carries out one typed command; false once the player quits.</summary>
+    public static bool Do(string line)
+    {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return true;
+        try
+        {
+            switch (w[0])
+            {
+                case "show": Show(); break;
+                case "tap": Press(Touch(w[1])); Release(); break;
+                case "drag":
+                    GameObject go = Touch(w[1]);
+                    Vector3 to = w.Length > 3 ? new Vector3(F(w[2]), F(w[3]), 0) : Target(w[2]).transform.position;
+                    Press(go);
+                    Move(go.transform.position, to);
+                    Release();
+                    break;
+                case "swipe":
+                    GameObject s = Touch(w[1]);
+                    Press(s);
+                    Move(s.transform.position, s.transform.position + Direction(w[2]) * 150);
+                    Release();
+                    break;
+                case "key": Host.KeyDown(w[1] == "escape" ? KeyCode.Escape : throw new ArgumentException("key " + w[1])); Run(0.5f); break;
+                case "wait": Run(F(w[1])); break;
+                case "quit": return false;
+                default: Host.Print("commands: show, tap, drag, swipe, key escape, wait, quit"); break;
+            }
+        }
+        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            Host.Print("? " + e.Message);
+        }
+        return !Host.QuitRequested;
+    }
+
+    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    static Vector3 Direction(string dir) => dir switch
+    {
+        "left" => Vector3.left, "right" => Vector3.right, "up" => Vector3.up, "down" => Vector3.down,
+        _ => throw new ArgumentException("direction " + dir)
+    };
+
+    static Vector3 Screen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
+
+    static bool InView(GameObject go)
+    {
+        Vector3 p = Screen(go.transform.position);
+        return p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
+    }
+
+    static bool Touchable(GameObject go)
+    {
+        Touchable t = go.GetComponent<Touchable>();
+        if (t == null || !t.enabled || !(t.isTapable || t.isDragable)) return false;
+        Collider2D c2 = go.GetComponent<Collider2D>();
+        Collider c3 = go.GetComponent<Collider>();
+        return (c2 != null && c2.enabled) || (c3 != null && c3.enabled);
+    }
+
+    static IEnumerable<GameObject> Ordered(IEnumerable<GameObject> gos) =>
+        gos.Where(InView).OrderByDescending(g => Mathf.Round(g.transform.position.y)).ThenBy(g => g.transform.position.x);
+
+    /// <summary>The touchable objects in view, each labelled by its name, and name#k where names repeat.</summary>
+    public static List<KeyValuePair<string, GameObject>> Touchables()
+    {
+        var gos = Ordered(UnityEngine.Object.FindObjectsOfType<Touchable>().Select(t => t.gameObject).Where(Touchable)).ToList();
+        var labels = new List<KeyValuePair<string, GameObject>>();
+        foreach (var group in gos.GroupBy(g => g.name))
+        {
+            int k = 0;
+            foreach (GameObject g in group)
+                labels.Add(new KeyValuePair<string, GameObject>(group.Count() > 1 ? g.name + "#" + ++k : g.name, g));
+        }
+        return labels;
+    }
+
+    static GameObject Touch(string label)
+    {
+        foreach (var kv in Touchables()) if (kv.Key == label) return kv.Value;
+        throw new ArgumentException("nothing to touch named " + label);
+    }
+
+    static GameObject Target(string label)
+    {
+        foreach (var kv in Touchables()) if (kv.Key == label) return kv.Value;
+        var named = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == label);
+        return Ordered(named).FirstOrDefault() ?? named.FirstOrDefault() ?? throw new ArgumentException("no object named " + label);
+    }
+
+    static void Press(GameObject go)
+    {
+        Host.PointerDown(Screen(go.transform.position));
+        Host.Frame(FrameTime);
+    }
+
+    static void Move(Vector3 from, Vector3 to)
+    {
+        for (int i = 1; i <= 6; i++)
+        {
+            Host.PointerMove(Screen(from + (to - from) * (i / 6f)));
+            Host.Frame(FrameTime);
+        }
+    }
+
+    static void Release()
+    {
+        Host.PointerUp();
+        Host.Frame(FrameTime);
+        Run(0.5f);
+    }
+
+    /// <summary>The screen the camera is on, the app's state, the texts in view and what can be touched.</summary>
+    public static void Show()
+    {
+        if (OneScreen.os != null) Host.Print("screen: " + OneScreen.os.screenName);
+        if (App.app) Host.Print("state: " + App.app.state);
+        var texts = new List<GameObject>();
+        foreach (TextMesh tm in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+            if (tm.renderer.enabled && !string.IsNullOrEmpty(tm.text)) texts.Add(tm.gameObject);
+        foreach (TMPro.TextMeshPro tm in UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshPro>())
+            if (!string.IsNullOrEmpty(tm.text)) texts.Add(tm.gameObject);
+        foreach (GameObject g in Ordered(texts))
+        {
+            TextMesh tm = g.GetComponent<TextMesh>();
+            Host.Print("  " + g.name + ": " + (tm != null ? tm.text : g.GetComponent<TMPro.TextMeshPro>().text).Replace("\n", " / "));
+        }
+        Host.Print("touch: " + string.Join(" ", Touchables().Select(kv => kv.Key)));
+    }
+}

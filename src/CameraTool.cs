@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static class CameraTool
+{
+	/// <summary>
+	/// Half the width the orthographic main camera sees, in world units.
+	/// </summary>
+	public static float OrgohraphicWidthSize()
+	{
+		return Camera.main.orthographicSize * Screen.width / Screen.height;
+	}
+}

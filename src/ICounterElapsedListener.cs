@@ -1,0 +1,4 @@
+public interface ICounterElapsedListener
+{
+	void OnTimerElapsed(Counter counter);
+}

@@ -1,0 +1,4 @@
+public interface ICounterListener
+{
+	void OnDataChange(Counter counter);
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// A piece of a Riddler tile level. TileLevel reads every Unit of the scene and sets its cell.
+/// </summary>
+public class Unit : MonoBehaviour
+{
+    public enum Type { Exit, Box, Water, Stone, Partition, ExtraTime }
+
+    public Type type;
+    public TileCell cell;
+
+    /// <summary>
+    /// Snaps the unit onto the tile grid: a partition to the nearest cell edge or centre line
+    /// (multiples of halfStep), any other unit to the nearest cell centre (32 + 64n).
+    /// </summary>
+    public virtual void Validate()
+    {
+        float s = type == Type.Partition ? RiddlerSage.halfStep : RiddlerSage.step;
+        float o = type == Type.Partition ? 0 : RiddlerSage.halfStep;
+        Vector3 p = transform.localPosition;
+        transform.localPosition = new Vector3(Mathf.Round((p.x - o) / s) * s + o, Mathf.Round((p.y - o) / s) * s + o, p.z);
+    }
+
+    // Unity's editor message: the unit is validated whenever it is loaded or edited in the editor.
+    void OnValidate()
+    {
+        Validate();
+    }
+}
