@@ -11,7 +11,7 @@ public static class AppShell
     public static T Build<T>() where T : Sage
     {
         GameObject cam = Kit.Obj("Main Camera", null, 0, 0, -10);
-        cam.AddComponent<Camera>().orthographicSize = 320;
+        cam.AddComponent<Camera>().orthographicSize = 400;
         cam.AddComponent<AudioSource>();
 
         GameObject appGo = Kit.Obj("app");
@@ -52,9 +52,16 @@ public static class AppShell
         Kit.Button("play", Title, 0, 0, OneScreen.screenPlay, click);
         Kit.Button("settings", Title, 0, -100, "settings", click);
 
-        Kit.Label("timerText", Play, -400, 280, app.timer, "0");
-        Kit.Label("pointsText", Play, 0, 280, app.points, "0");
-        Kit.Label("roundText", Play, 400, 280, app.round, "level #levelNo");
+        Kit.Label("timerText", Play, -400, 360, app.timer, "0");
+        Kit.Label("pointsText", Play, 0, 360, app.points, "0");
+        Kit.Label("roundText", Play, 400, 360, app.round, "level #levelNo");
+        Kit.Button("pause", Play, 450, -360, "pause", click);
+        foreach (Touchable icon in new[] { Kit.Button("goToMenu", Play, -150, -360, "goToMenu", click), Kit.Button("newGame", Play, 150, -360, App.startNewGame, click) })
+        {
+            AppStateIconSwitcher s = icon.gameObject.AddComponent<AppStateIconSwitcher>();
+            s.onGameFailed = true;
+            s.onGamePaused = icon.tapEvent == "goToMenu";
+        }
         Kit.Obj("workArea", Play);
         Kit.Obj("actors", Play);
         Kit.Obj(Sage.sageStuffGoName, Play);

@@ -75,7 +75,7 @@ public static class Player
     static bool InView(GameObject go)
     {
         Vector3 p = Screen(go.transform.position);
-        return p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
+        return p.z > 0 && p.z <= 1000 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
     }
 
     static bool Touchable(GameObject go)
@@ -139,6 +139,9 @@ public static class Player
         Run(0.5f);
     }
 
+    static bool Hides(Vector3 front, Vector3 back) =>
+        front.z < back.z && Mathf.Abs(front.x - back.x) < 1 && Mathf.Abs(front.y - back.y) < 1;
+
     /// <summary>The screen the camera is on, the app's state, the texts in view and what can be touched.</summary>
     public static void Show()
     {
@@ -154,6 +157,9 @@ public static class Player
             TextMesh tm = g.GetComponent<TextMesh>();
             Host.Print("  " + g.name + ": " + (tm != null ? tm.text : g.GetComponent<TMPro.TextMeshPro>().text).Replace("\n", " / "));
         }
+        var sprites = Ordered(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null).Select(r => r.gameObject)).ToList();
+        var seen = sprites.Where(g => !sprites.Any(o => Hides(o.transform.position, g.transform.position)));
+        Host.Print("pictures: " + string.Join(" ", seen.Select(g => g.name + "=" + g.GetComponent<SpriteRenderer>().sprite.name)));
         Host.Print("touch: " + string.Join(" ", Touchables().Select(kv => kv.Key)));
     }
 }

@@ -138,8 +138,8 @@ public class App : MonoBehaviour, ICounterElapsedListener
         } else {            
             app.lms.levelIteration = 1;
         }
-        app.round.SetValue(levelNo);
         sage.currentLevel = levelNo;
+        app.round.SetValue(levelNo);
         app.lms.incorrectAnswers = 0;
         // Time limit, cap and current value are all reset to the level time before the sage starts
         // the level.

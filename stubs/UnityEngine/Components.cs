@@ -55,6 +55,7 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (p.x / Screen.width * 2 - 1) * HalfWidth, c.y + (p.y / Screen.height * 2 - 1) * orthographicSize, c.z + p.z);
 		}
+		internal const float farClipPlane = 1000;
 		public Vector3 WorldToScreenPoint(Vector3 w)
 		{
 			Vector3 c = transform.position;

@@ -41,7 +41,12 @@ namespace UnityEngine
 		}
 
 		public static GameObject Prefab(GameObject go) { go.asset = true; return go; }
-		public static void RegisterScene(string name, Action build) { scenes.Add((name, build)); }
+		public static void RegisterScene(string name, Action build)
+		{
+			int i = scenes.FindIndex(s => s.name == name);
+			if (i < 0) scenes.Add((name, build));
+			else scenes[i] = (name, build);
+		}
 
 		public static void LoadScene(string name)
 		{
@@ -112,13 +117,13 @@ namespace UnityEngine
 			}
 		}
 
-		// The enabled collider under the pointer nearest the camera (smallest z).
+		// The enabled collider under the pointer nearest the camera (smallest z), within the far clip plane.
 		static GameObject HitTest(Vector3 screenPos)
 		{
 			Camera cam = Camera.main;
 			if (cam == null) return null;
 			var p = new Bounds(cam.ScreenToWorldPoint(screenPos), Vector3.zero);
-			return Live().Where(g => g.components.Any(c =>
+			return Live().Where(g => g.transform.position.z - cam.transform.position.z <= Camera.farClipPlane && g.components.Any(c =>
 					c is Collider2D c2 && c2.enabled && Physics.Overlap2D(c2.Box, p) || c is Collider c3 && c3.enabled && Physics.Overlap2D(c3.bounds, p)))
 				.OrderBy(g => g.transform.position.z).FirstOrDefault();
 		}
@@ -138,6 +143,7 @@ namespace UnityEngine
 			Input.mousePosition = Vector3.zero;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
+			PlayerPrefs.Forget();
 		}
 
 		static void Kill(GameObject g)
@@ -285,6 +291,8 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Data[key] = value; }
 		public static void SetString(string key, string value) { Data[key] = value; }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
+		// A new start of the program reads the saved file again.
+		internal static void Forget() { data = null; }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
