@@ -18,6 +18,7 @@ public static class AppShell
         App app = appGo.AddComponent<App>();
         appGo.AddComponent<Game>();
         appGo.AddComponent<AudioSource>();
+        appGo.AddComponent<FxPulsatorAds>();
         T sage = Kit.Obj("appSage").AddComponent<T>();
         Root = Kit.Obj("root");
 
@@ -51,6 +52,11 @@ public static class AppShell
         Kit.Text("best", Title, 0, 120, "#best");
         Kit.Button("play", Title, 0, 0, OneScreen.screenPlay, click);
         Kit.Button("settings", Title, 0, -100, "settings", click);
+        app.showShopButtonGroup = Kit.Obj("shopButtons", Title, 0, -200);
+        Kit.Button("showShop", app.showShopButtonGroup, 0, 0, "showShop", click);
+        app.everHiScores = HiScores("ever", "best", -300);
+        app.todayHiScores = HiScores("today", "today", 300);
+        Kit.Obj("hiscoresLabel", Title, 0, -300).AddComponent<TMPro.TextMeshPro>().gameObject.AddComponent<HiScoresBoss>();
 
         Kit.Label("timerText", Play, -400, 360, app.timer, "0");
         Kit.Label("pointsText", Play, 0, 360, app.points, "0");
@@ -62,6 +68,9 @@ public static class AppShell
             s.onGameFailed = true;
             s.onGamePaused = icon.tapEvent == "goToMenu";
         }
+        GameObject bar = Kit.Obj("timerLine", Play, -400, 320);
+        bar.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("timerLine");
+        bar.AddComponent<TimerLine>().horizontal = true;
         Kit.Obj("workArea", Play);
         Kit.Obj("actors", Play);
         Kit.Obj(Sage.sageStuffGoName, Play);
@@ -78,6 +87,9 @@ public static class AppShell
         Kit.Button("resume", Pause, 0, 0, OneScreen.screenPlay, click);
         Kit.Button("menu", Pause, 0, -100, "menu", click);
 
+        string[] shop = { "removeAds", "buyFullVersion", "rateMe", "moreApps", "menu" };
+        for (int i = 0; i < shop.Length; i++) Kit.Button(shop[i], Shop, 0, 200 - 100 * i, shop[i], click);
+
         sage.language = "en";
         sage.fullVersionItems = new List<string>();
         sage.deployment = new SageDeployment { hasFullVersion = true, bundleIdentifier = "example.games" };
@@ -90,6 +102,21 @@ public static class AppShell
         sage.sageColors = new SageColors { answerPredefined = Color.cyan };
         sage.balloonsParams = new BalloonsParams();
         return sage;
+    }
+
+    /// <summary>A hi-score table of three rows, each a counter shown on the title screen.</summary>
+    static LmsHiScores HiScores(string keyPrefix, string label, float x)
+    {
+        LmsHiScores table = Kit.Obj(keyPrefix + "HiScores", Root).AddComponent<LmsHiScores>();
+        table.keyPrefix = keyPrefix;
+        table.rows = new List<LmsHiScore>();
+        for (int i = 1; i <= 3; i++)
+        {
+            Counter points = Kit.Obj(keyPrefix + i, table.gameObject).AddComponent<Counter>();
+            Kit.Label(label + i, Title, x, 100 - 30 * i, points, "#value");
+            table.rows.Add(new LmsHiScore { points = points });
+        }
+        return table;
     }
 
     static Counter NewCounter(string name, Counter.TickingMode mode, App.State working, string action)

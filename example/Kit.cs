@@ -70,6 +70,7 @@ public static class Kit
         e.prefab = prefab;
         e.parentName = parentName;
         e.counts = new EmitterCounts();
+        e.eventOnBackAll = "";
         e.spritesPrefabs = new List<SpriteSet>();
         foreach (List<Sprite> set in spriteSets) e.spritesPrefabs.Add(new SpriteSet { sprites = set });
         return e;

@@ -13,6 +13,7 @@ public static class Player
     public static bool Start(string scene)
     {
         Host.Reset();
+        Store.AdNetwork.Start();
         SceneRegistry.RegisterAll();
         if (!SceneRegistry.Names().Contains(scene)) return false;
         Host.LoadScene(scene);
@@ -91,9 +92,11 @@ public static class Player
         gos.Where(InView).OrderByDescending(g => Mathf.Round(g.transform.position.y)).ThenBy(g => g.transform.position.x);
 
     /// <summary>The touchable objects in view, each labelled by its name, and name#k where names repeat.</summary>
-    public static List<KeyValuePair<string, GameObject>> Touchables()
+    public static List<KeyValuePair<string, GameObject>> Touchables() =>
+        Labels(Ordered(UnityEngine.Object.FindObjectsOfType<Touchable>().Select(t => t.gameObject).Where(Touchable)));
+
+    static List<KeyValuePair<string, GameObject>> Labels(IEnumerable<GameObject> gos)
     {
-        var gos = Ordered(UnityEngine.Object.FindObjectsOfType<Touchable>().Select(t => t.gameObject).Where(Touchable)).ToList();
         var labels = new List<KeyValuePair<string, GameObject>>();
         foreach (var group in gos.GroupBy(g => g.name))
         {
@@ -113,7 +116,8 @@ public static class Player
     static GameObject Target(string label)
     {
         foreach (var kv in Touchables()) if (kv.Key == label) return kv.Value;
-        var named = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == label);
+        var named = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == label.Split('#')[0]);
+        foreach (var kv in Labels(Ordered(named))) if (kv.Key == label) return kv.Value;
         return Ordered(named).FirstOrDefault() ?? named.FirstOrDefault() ?? throw new ArgumentException("no object named " + label);
     }
 
@@ -139,14 +143,20 @@ public static class Player
         Run(0.5f);
     }
 
+    // What a renderer draws: its sprite, or for a plain quad (not text) its material.
+    static string Picture(Renderer r) => r is SpriteRenderer s ? s.sprite?.name : r.GetComponent<TextMesh>() == null ? r.material?.name : null;
+
     static bool Hides(Vector3 front, Vector3 back) =>
         front.z < back.z && Mathf.Abs(front.x - back.x) < 1 && Mathf.Abs(front.y - back.y) < 1;
 
     /// <summary>The screen the camera is on, the app's state, the texts in view and what can be touched.</summary>
     public static void Show()
     {
-        if (OneScreen.os != null) Host.Print("screen: " + OneScreen.os.screenName);
+        Transform followed = Camera.main.transform.parent;
+        if (followed) Host.Print("camera on: " + followed.name);
+        else if (App.app) Host.Print("screen: " + OneScreen.os.screenName);
         if (App.app) Host.Print("state: " + App.app.state);
+        else Host.Print("scene: " + Application.loadedLevelName + ", game: " + Game.i().state + (Time.timeScale == 0 ? ", time stopped" : ""));
         var texts = new List<GameObject>();
         foreach (TextMesh tm in UnityEngine.Object.FindObjectsOfType<TextMesh>())
             if (tm.renderer.enabled && !string.IsNullOrEmpty(tm.text)) texts.Add(tm.gameObject);
@@ -157,9 +167,9 @@ public static class Player
             TextMesh tm = g.GetComponent<TextMesh>();
             Host.Print("  " + g.name + ": " + (tm != null ? tm.text : g.GetComponent<TMPro.TextMeshPro>().text).Replace("\n", " / "));
         }
-        var sprites = Ordered(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null).Select(r => r.gameObject)).ToList();
+        var sprites = Ordered(UnityEngine.Object.FindObjectsOfType<Renderer>().Where(r => r.enabled && Picture(r) != null).Select(r => r.gameObject)).ToList();
         var seen = sprites.Where(g => !sprites.Any(o => Hides(o.transform.position, g.transform.position)));
-        Host.Print("pictures: " + string.Join(" ", seen.Select(g => g.name + "=" + g.GetComponent<SpriteRenderer>().sprite.name)));
+        Host.Print("pictures: " + string.Join(" ", Labels(seen).Select(kv => kv.Key + "=" + Picture(kv.Value.renderer))));
         Host.Print("touch: " + string.Join(" ", Touchables().Select(kv => kv.Key)));
     }
 }

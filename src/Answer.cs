@@ -17,7 +17,8 @@ public class Answer : MonoBehaviour
 
 	/// <summary>
 	/// A fixed answer, e.g. a pre-answered box's value: a copy of the matching piece of the answers
-	/// area (or of its first piece, relabelled) that cannot be touched.
+	/// area (or of its first piece, relabelled) that cannot be touched. Copies made for the round
+	/// (SageGo) are not pieces.
 	/// </summary>
 	public static Answer InstantiateAnswer(string value)
 	{
@@ -31,7 +32,7 @@ public class Answer : MonoBehaviour
 		Answer template = null;
 		foreach (Answer a in GameObject.Find(ansersAreaGoName).GetComponentsInChildren<Answer>(true))
 		{
-			if (template == null || (a.value == value && template.value != value))
+			if (a.GetComponent<SageGo>() == null && (template == null || (a.value == value && template.value != value)))
 				template = a;
 		}
 		GameObject go = Fxy.AddToArena(liveLevel, template.gameObject, "answer" + value, localPos, parentName);
@@ -53,7 +54,7 @@ public class Answer : MonoBehaviour
 
 	/// <summary>
 	/// Dropped near a waiting AnswerBox: the right value fills it, a wrong one costs the box's
-	/// penalty. A wrong copy, or one dropped on no box, is thrown out.
+	/// penalty and is thrown out. One dropped on no box flies back to its piece and goes.
 	/// </summary>
 	public void OnEndDrag(Swip swip)
 	{
@@ -69,17 +70,19 @@ public class Answer : MonoBehaviour
 				box = ab;
 			}
 		}
-		if (box != null && box.correctValue == value)
+		if (box == null)
+		{
+			Fxy.MoveTo(gameObject, swip.localTouchedPosition, Fxy.throwTime).endFunction = t => Go.DestroyGameObject(t.gameObject);
+			return;
+		}
+		if (box.correctValue == value)
 		{
 			box.SetAnswer(this, AnswerBox.State.userAnswered);
 			return;
 		}
-		if (box != null)
-		{
-			App.app.audio.PlayOneShot(App.app.lms.sounds.incorrectAnswer);
-			App.app.points.SetValueToAdd(-box.penaltyPoints);
-			App.app.timer.SetValueToAdd(-box.penaltyTime);
-		}
+		App.app.audio.PlayOneShot(App.app.lms.sounds.incorrectAnswer);
+		App.app.points.SetValueToAdd(-box.penaltyPoints);
+		App.app.timer.SetValueToAdd(-box.penaltyTime);
 		Fxy.ThrowOut(gameObject, true);
 	}
 }

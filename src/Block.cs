@@ -52,7 +52,7 @@ public class MetaBlock {
         Emitter em = GameObject.Find("PreviewBlockEmitter").GetComponent<Emitter> ();
         BlocksSage bs = App.app.sage as BlocksSage;
         Block go = em.GetOne ().GetComponent<Block> ();
-        go.previewToDo = true;
+        go.previewToDo = buildingAlso;
         go.kind = meta.kind;
         go.color = meta.color;
         go.isHint = meta.isHint;

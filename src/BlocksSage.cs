@@ -28,7 +28,7 @@ public class BlocksSage: Sage
 			// There is no upper bound here, because SetLevel takes the level modulo the picture
 			// count.
 			currentLevel++;
-			RecreateRoundPieces(currentLevel, true, false);
+			RecreateRoundPieces(currentLevel, true, true);
 			return;
 		}
 		if (touchable.IsTapEvent("priorPuzzle"))
@@ -39,7 +39,7 @@ public class BlocksSage: Sage
 				// Going back from the first picture wraps to the last one.
 				currentLevel = BlocksLevelBoss.pictures.Count()-1;
 			}
-			RecreateRoundPieces(currentLevel, true, false);
+			RecreateRoundPieces(currentLevel, true, true);
 			return;
 		}
 		if (touchable.IsTapEvent("startCurrentLevel"))
@@ -91,9 +91,25 @@ public class BlocksSage: Sage
 	{
 		base.Init();
 		BlocksLevelBoss.CheckPictures();
+		AddPalette();
 		// CheckPictures must run first, since building a level reads pictures and the full-version
 		// label.
 		RecreateRoundPieces(currentLevel, true, true);
+	}
+	
+	/// <summary>
+	/// The three block sizes, red at first, and a chooser for each colour, under "toolBox".
+	/// </summary>
+	private void AddPalette()
+	{
+		AddToolBlock(Block.BlockColor.red, Block.Kind.h1, -112, 40);
+		AddToolBlock(Block.BlockColor.red, Block.Kind.h2, -32, 40);
+		AddToolBlock(Block.BlockColor.red, Block.Kind.h3, 80, 40);
+		string[] events = {toRedChooserEventName, toGreenChooserEventName, toBlueChooserEventName, toYellowChooserEventName, toBlackChooserEventName};
+		for (int k = 0; k < events.Length; k++)
+		{
+			AddColorChooserGo(events[k], (k - 2) * 64, -40);
+		}
 	}
 	
 	private void AddColorChooserGo(string tapEventName, float x, float y)

@@ -1,8 +1,7 @@
 using Store;
-using UnityEngine;
 
 /// <summary>
-/// The app's way to the store. The rate and more-apps pages are only logged here.
+/// The app's way to the store and its pages.
 /// </summary>
 public class PlatformAdapter
 {
@@ -15,12 +14,12 @@ public class PlatformAdapter
 
 	public static void ShowRatePage()
 	{
-		Debug.Log("would open " + AppStore.RatePage(App.app.sage.deployment.bundleIdentifier));
+		AppStore.OpenRatePage(App.app.sage.deployment.bundleIdentifier);
 	}
 
 	public static void ShowMoreApps()
 	{
-		Debug.Log("would open " + AppStore.MoreAppsPage(App.app.sage.deployment.bundleIdentifier));
+		AppStore.OpenMoreAppsPage(App.app.sage.deployment.bundleIdentifier);
 	}
 
 	/// <summary>

@@ -22,6 +22,8 @@ public class ReadClockSage : Sage {
 	public override void CreateSageGameObjects ()
 	{
 		base.CreateSageGameObjects ();
+		// The last round of a game may have hidden answerBox0, and Find sees only active objects.
+		if (answerBox0 != null) answerBox0.gameObject.SetActive(true);
 		answerBox0  = GameObject.Find("answerBox0" ).GetComponent<AnswerBox>();
 		answerBox1  = GameObject.Find("answerBox1" ).GetComponent<AnswerBox>();
 		answerBox2  = GameObject.Find("answerBox2" ).GetComponent<AnswerBox>();

@@ -7,7 +7,7 @@ public class SageWordSearch : Sage
     {
         base.CreateSageGameObjects();
         // boxes[0] is the letter grid that CreateRoundPieces fills, so it must exist first.
-        boxes[0] = SageGo.BoxForRound("box1", new Vector3(0, 0, 0),  new Vector3(600f, 800, 1f));
+        boxes.Add(SageGo.BoxForRound("box1", new Vector3(0, 0, 0),  new Vector3(600f, 800, 1f)));
     }
 
 	public override bool LevelSuccessed()

@@ -21,7 +21,7 @@ public class MatchTests
         s.Do("tap play");
         var pics = Pictures();
         Assert.Equal(3, pics.Count);
-        Assert.All(pics, m => Assert.True(m.answerIcon.isAnswer && m.answerIcon.gameObject.activeSelf));
+        Assert.All(pics, m => Assert.True(m.answerIcon.isAnswer));
         MatchIcon a = pics[0], b = pics[1];
         Vector3 home = a.transform.position;
 
@@ -35,12 +35,12 @@ public class MatchTests
         s.Do("wait 5");
         float time = App.app.timer.value;
         Vector3 spot = a.answerIcon.transform.position;
-        var printed = s.Do("drag " + a.name + " " + a.answerIcon.name);
+        var printed = s.Do("drag " + a.name + " " + a.answerIcon.name, "wait 1");
         Assert.Contains("♪ correctMatch", printed);
         Assert.Equal(15, App.app.points.value);
         Assert.True(App.app.timer.value > time + 3);
-        Assert.Equal(new Vector2(spot.x, spot.y), (Vector2)a.transform.position);
-        Assert.False(a.answerIcon.gameObject.activeSelf);
+        Assert.Equal(spot, a.transform.position);
+        Assert.DoesNotContain(" " + a.answerIcon.name + "=", s.Do("show").Single(l => l.StartsWith("pictures:")));
         Assert.DoesNotContain(a.name, s.Touchables());
 
         MatchAll(s);

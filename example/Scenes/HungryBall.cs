@@ -24,8 +24,8 @@ namespace Scenes
 
             Emitter food = Drop("emitterFood", "food", 10, 0, 1, 3);
             food.rate = 1;
-            Drop("emitterBomb", "bomb", 0, -20, 0, 0).rate = 0.2f;
-            Drop("emitterExtraTime", "extraTime", 0, 15, 0, 1).startDelay = 5;
+            Drop("emitterBomb", "bomb", 0, -20, 0, 0).rate = 0.5f;
+            Drop("emitterExtraTime", "extraTime", 0, 15, 0, 1).startDelay = 8;
             Drop("emitterEndPoint", "endPoint", 50, 0, 1, 1).capacityParticles = 1;
             Drop("emitterSack", "sack", 30, 0, 0, 1).capacityParticles = 1;
             Drop("emitterGeneral", "general", 0, 0, 0, 0);
@@ -50,6 +50,7 @@ namespace Scenes
             Emitter e = Kit.Emitter(name, AppShell.Play, pb, "b0");
             e.maxParticles = max;
             e.watchHero = true;
+            e.eventOnBackAll = "";
             return e;
         }
     }

@@ -1,6 +1,7 @@
 // The quiz scenes (scenes.md part 2): the shell with the menu on the title screen, the five view emitters and
 // their prefabs, the puzzle and the right column. MathForKids reads its menu from Resources; Spelling and
 // DoublePuzzle are the two menus lms.Lms builds in code.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Scenes
@@ -14,11 +15,14 @@ namespace Scenes
         public static void Make(string rootTestSetId)
         {
             MathForKidsSage sage = AppShell.Build<MathForKidsSage>();
+            GameObject shop = GameObject.Find("shopButtons");
+            shop.transform.localPosition = new Vector3(450, -350, 0);
             foreach (Transform t in AppShell.Title.GetComponentsInChildren<Transform>())
-                if (t != AppShell.Title.transform) t.gameObject.SetActive(false);
+                if (t.parent == AppShell.Title.transform && t.gameObject != shop) t.gameObject.SetActive(false);
             GameObject.Find("newGame").SetActive(false);
+            Counter timer = GameObject.Find("timer").GetComponent<Counter>();
+            timer.initialTickingMode = timer.tickingMode = Counter.TickingMode.None;
             Kit.Obj("menuTiles", AppShell.Title);
-            Kit.Button("buyFullVersion", AppShell.Shop, 0, 0, "buyFullVersion", Kit.Clip("click"));
 
             GameObject highlighter = Kit.Prefab("highlighter");
             highlighter.transform.position = AppShell.Play.transform.position;
@@ -38,7 +42,9 @@ namespace Scenes
 
             GameObject question = Tile("question", "question", 130, 130);
             question.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("cover");
-            question.AddComponent<lms.QuestionView>();
+            lms.QuestionView qv = question.AddComponent<lms.QuestionView>();
+            qv.answersViews = new List<lms.AnswerView>();
+            qv.toysViews = new List<EmittedGo>();
             Kit.Emitter("QuestionViewsEmitter", AppShell.Root, question, "puzzles");
 
             GameObject answer = Tile("answer", "answerView", 150, 100);
@@ -61,7 +67,7 @@ namespace Scenes
             Kit.Text("name", testSet, 0, 0, "");
             Kit.Emitter("TestSetViewsEmitter", AppShell.Root, testSet, "menuTiles");
 
-            GameObject toy = Tile("toy", "toyView", 60, 60);
+            GameObject toy = Tile("toyView", "toyView", 60, 60);
             toy.AddComponent<SpriteRenderer>();
             Kit.Emitter("ToysEmitter", AppShell.Root, toy, "questionContent", Kit.Sprites("toy", 10));
             foreach (Emitter e in AppShell.Root.GetComponentsInChildren<Emitter>()) e.eventOnBackAll = "";

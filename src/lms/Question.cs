@@ -63,7 +63,7 @@ namespace lms
 				// question exactly one answer.
 				q.correctAnswer = ans;
 			}
-			if (test.IsVisualType("toy-1") || test.IsVisualType("toy-2"))
+			if (test.IsVisualType("toy-1") || test.IsVisualType("toy-2") || test.IsVisualType(DoublePuzzleTool.visualTypeCutSprite))
 			{
 				AddToysData(q);
 			}

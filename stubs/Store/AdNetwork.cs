@@ -1,4 +1,6 @@
-// Stand-in for the ad network's banner: it keeps the banner's state in memory and shows nothing.
+// Stand-in for the ad network's banner: it keeps the banner's state in memory and prints when it shows or hides.
+using UnityEngine;
+
 namespace Store
 {
 	public static class AdNetwork
@@ -7,10 +9,20 @@ namespace Store
 		public static bool BannerVisible { get; private set; }
 		public static int BannersLoaded { get; private set; }
 
+		/// <summary>
+		/// The network starts with the program: ads on, no banner yet.
+		/// </summary>
+		public static void Start()
+		{
+			Enabled = true;
+			BannerVisible = false;
+			BannersLoaded = 0;
+		}
+
 		public static void Disable()
 		{
 			Enabled = false;
-			BannerVisible = false;
+			SetVisible(false);
 		}
 
 		public static void LoadBanner()
@@ -23,12 +35,21 @@ namespace Store
 
 		public static void ShowBanner()
 		{
-			BannerVisible = Enabled;
+			SetVisible(Enabled);
 		}
 
 		public static void HideBanner()
 		{
-			BannerVisible = false;
+			SetVisible(false);
+		}
+
+		private static void SetVisible(bool visible)
+		{
+			if (visible != BannerVisible)
+			{
+				Debug.Log(visible ? "ad: banner shown" : "ad: banner hidden");
+			}
+			BannerVisible = visible;
 		}
 	}
 }

@@ -1,4 +1,7 @@
-// Stand-in for the app store: in-app purchases and the store's rate and more-apps pages. It answers unpaid.
+// Stand-in for the app store: in-app purchases and the store's rate and more-apps pages. It answers unpaid
+// and prints what the store would show.
+using UnityEngine;
+
 namespace Store
 {
 	public static class AppStore
@@ -23,17 +26,18 @@ namespace Store
 		/// </summary>
 		public static bool Purchase(string productId)
 		{
+			Debug.Log("store: buy " + productId + (paid ? ": paid" : ": not paid"));
 			return paid;
 		}
 
-		public static string RatePage(string appId)
+		public static void OpenRatePage(string appId)
 		{
-			return "market://details?id=" + appId;
+			Debug.Log("would open market://details?id=" + appId);
 		}
 
-		public static string MoreAppsPage(string appId)
+		public static void OpenMoreAppsPage(string appId)
 		{
-			return "market://search?q=" + appId;
+			Debug.Log("would open market://search?q=" + appId);
 		}
 	}
 }

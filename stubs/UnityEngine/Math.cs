@@ -41,6 +41,7 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		internal Vector3 euler;
+		public Vector3 eulerAngles { get { return new Vector3((euler.x + 360) % 360, (euler.y + 360) % 360, (euler.z + 360) % 360); } }
 		public static Quaternion identity { get { return new Quaternion(); } }
 		public static Quaternion Euler(float x, float y, float z) { return Euler(new Vector3(x, y, z)); }
 		public static Quaternion Euler(Vector3 e) { return new Quaternion { euler = new Vector3(e.x % 360, e.y % 360, e.z % 360) }; }

@@ -1,0 +1,73 @@
+// Maze 2: levels, lives, enemies, turners and the superbonus; letter words (issue 14).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Maze2Tests
+{
+    static Maze2Sage Sage => Session.One<Maze2Sage>();
+    static MazeCell CellOf(Component c) => Sage.grid.localPosToMazeCell(c.transform.localPosition);
+    static int Lives() => GameObject.Find("infoHeroes").GetComponentsInChildren<Maze2Hero>().Length;
+    static List<Maze2Enemy1> Enemies() => UnityEngine.Object.FindObjectsOfType<Maze2Enemy1>().Where(e => !e.inCage).ToList();
+
+    /// <summary>Drags the hero cell by cell toward the nearest goal until done, keeping off the enemies' ways when avoid.</summary>
+    static void Walk(Session s, Func<MazeCell, bool> goal, Func<bool> done, bool avoid, ICollection<MazeCell> keepOff = null)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            var blocked = new HashSet<MazeCell>(keepOff ?? new MazeCell[0]);
+            foreach (Maze2Enemy1 e in avoid ? Enemies() : new List<Maze2Enemy1>())
+            {
+                MazeCell c = e.currentCell ?? CellOf(e);
+                blocked.UnionWith(Maze1Tests.Ways(c).Append(c).Append(CellOf(e)));
+            }
+            MazeCell at = CellOf(Sage.currentHero), next = Maze1Tests.Step(at, goal, blocked);
+            if (next == null || next == at) s.Do("wait 0.3");
+            else Maze1Tests.Drag(s, Sage.currentHero.gameObject, next.cellPos() - at.cellPos());
+        }
+    }
+
+    [Fact]
+    public void DotsScoreEnemiesCostLivesTurnersSwitchAndTheLevelsFollowUntilNoLifeIsLeft()
+    {
+        UnityEngine.Random.seed = 5;
+        var s = new Session("maze2");
+        var splash = s.Do("tap play", "show");
+        Assert.Contains("screen: screenLevelInfo", splash);
+        Assert.Contains("  prelevelSuperbonusPointsGo: 300", splash);
+        Assert.Contains(splash, l => l.Contains("enemyWhite=enemyWhite enemyGreen=enemyGreen"));
+        Assert.Contains("screen: screenPlay", s.Do("wait 2", "show"));
+        Assert.Equal(8, Sage.grid.Cols);
+        Assert.Equal(2, Maze2Enemy1.WaitingEnemiesCount());
+        s.Do("wait 5");
+        Assert.Equal(1, Maze2Enemy1.WaitingEnemiesCount());
+        Assert.Null(GameObject.Find("superbonus"));
+        s.Do("wait 5");
+        Assert.Equal(300, GameObject.Find("superbonus").GetComponent<Bonus>().points);
+
+        var turners = UnityEngine.Object.FindObjectsOfType<Turner>().ToDictionary(t => t, t => t.turnerData.isHorizontal);
+        int from = s.Printed.Count, lives = Lives(), dots = Bonus.BonusesCount();
+        Walk(s, c => UnityEngine.Object.FindObjectsOfType<Bonus>().Any(b => (b.toCollect > 0 || b.name == "superbonus") && CellOf(b) == c),
+            () => Bonus.BonusesCount() == 0, true);
+        var printed = s.Printed.Skip(from).ToList();
+        Assert.Contains("♪ superbonus", printed);
+        Assert.Contains("♪ turner", printed);
+        foreach (var t in turners) Assert.Equal(t.Key.turnerData.isHorizontal != t.Value, t.Key.transform.rotation.eulerAngles.z % 180 == 90);
+        Assert.Equal(lives - printed.Count(l => l == "♪ caught"), Lives());
+
+        Assert.Contains("  prelevelSuperbonusPointsGo: 600", s.Do("wait 2.5", "show"));
+        Assert.Equal(10 * dots + 300 * printed.Count(l => l == "♪ superbonus"), App.app.points.value);
+        s.Do("wait 2");
+        Assert.Equal(1, App.app.round.Int());
+        Assert.Equal(3, Enemies().Count);
+        lives = Lives();
+        Maze2Hero hero = Sage.currentHero;
+        Walk(s, c => Enemies().Any(e => CellOf(e) == c), () => Sage.currentHero != hero, false);
+        Assert.Equal(lives - 1, Lives());
+        Assert.Equal(Sage.grid.MiddleDownCell().cellPos(), Sage.currentHero.transform.localPosition);
+        Walk(s, c => Enemies().Any(e => CellOf(e) == c), () => App.app.state == App.State.GameFailed, false);
+        Assert.Equal(0, Lives());
+    }
+}
