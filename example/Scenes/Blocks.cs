@@ -34,7 +34,7 @@ namespace Scenes
             GameObject preview = Kit.Prefab("previewBlock");
             preview.AddComponent<Renderer>();
             preview.AddComponent<Block>().state = Block.State.preview;
-            Kit.Emitter("PreviewBlockEmitter", AppShell.Play, preview, "previewBox").eventOnBackAll = "";
+            Kit.Emitter("PreviewBlockEmitter", AppShell.Play, preview, "previewBox");
 
             Kit.Obj("titlePuzzlePreview", AppShell.Title, -450, 250);
             Kit.Text("titleFullVersionText", AppShell.Title, -450, 330, "");

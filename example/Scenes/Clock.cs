@@ -63,7 +63,7 @@ namespace Scenes
             balloon.AddComponent<SpriteRenderer>();
             balloon.AddComponent<Touchable>();
             Kit.Box2D(balloon, 60, 80);
-            Kit.Emitter("emitterGeneral", AppShell.Play, balloon, "workArea", Kit.Sprites("balloon", 3)).eventOnBackAll = "";
+            Kit.Emitter("emitterGeneral", AppShell.Play, balloon, "workArea", Kit.Sprites("balloon", 3));
         }
     }
 

@@ -50,7 +50,6 @@ namespace Scenes
             Emitter e = Kit.Emitter(name, AppShell.Play, pb, "b0");
             e.maxParticles = max;
             e.watchHero = true;
-            e.eventOnBackAll = "";
             return e;
         }
     }

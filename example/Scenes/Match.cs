@@ -15,7 +15,7 @@ namespace Scenes
             icon.AddComponent<MatchIcon>();
             icon.AddComponent<Touchable>().isTapable = false;
             icon.AddComponent<Collider>().size = new Vector3(100, 100, 10);
-            Kit.Emitter("iconEmitter", AppShell.Play, icon, "workArea", Kit.Sprites("picture", 12)).eventOnBackAll = "";
+            Kit.Emitter("iconEmitter", AppShell.Play, icon, "workArea", Kit.Sprites("picture", 12));
             Kit.Obj("questionsBox", AppShell.Play, 0, 150);
             Kit.Obj("answersBox", AppShell.Play, 0, -150);
         }

@@ -70,7 +70,6 @@ namespace Scenes
             GameObject toy = Tile("toyView", "toyView", 60, 60);
             toy.AddComponent<SpriteRenderer>();
             Kit.Emitter("ToysEmitter", AppShell.Root, toy, "questionContent", Kit.Sprites("toy", 10));
-            foreach (Emitter e in AppShell.Root.GetComponentsInChildren<Emitter>()) e.eventOnBackAll = "";
         }
 
         static GameObject Tile(string name, string tapEvent, float w, float h)

@@ -7,6 +7,8 @@ namespace Scenes
     public static class Maze1
     {
         public const string Name = "maze1";
+        // Seconds per unit that take the hero about one 60-unit corridor in the 7 frames a typed drag lasts.
+        public const float OneCellPerDrag = 0.0039f;
 
         public static void Build()
         {
@@ -20,7 +22,7 @@ namespace Scenes
             Kit.Emitter("emitterGeneral", AppShell.Play, fx, "actors", Kit.Sprites("fx", 3));
 
             GameObject hero = Actor("hero", false);
-            hero.AddComponent<MazeDriverB>();
+            hero.AddComponent<MazeDriverB>().oneCellSpeed = OneCellPerDrag;
             hero.AddComponent<Maze1Hero>();
             hero.AddComponent<Touchable>();
             Starter("heroStarter", hero, 1, GridStarter.InitCellWay.nearest);

@@ -30,11 +30,12 @@ namespace Scenes
             GameObject hero = Maze1.Actor("hero", false);
             hero.AddComponent<Maze2Hero>();
             hero.AddComponent<FxGhost>();
-            hero.AddComponent<MazeDriverB>();
+            hero.AddComponent<MazeDriverB>().oneCellSpeed = Maze1.OneCellPerDrag;
             hero.AddComponent<Touchable>();
             hero.AddComponent<ColliderData>();
 
             GameObject turnerPoint = Kit.Prefab("turnerPoint");
+            turnerPoint.transform.localPosition = new Vector3(0, 0, 1);
             Turner turner = Kit.Obj("turner", turnerPoint).AddComponent<Turner>();
             turner.gameObject.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("turner");
             Kit.Box2D(turner.gameObject, 100, 100, true);
@@ -85,7 +86,7 @@ namespace Scenes
                 words.words.Add(new AchievementWord { word = w, color = t.fontSharedMaterial.name, uncovered = "", showingTime = 5, infolevelTextMesh = t });
             }
 
-            Maze1.Starter("dotStarter", Maze1.Bonus("dot", 10, 0, 1, 10), 0, GridStarter.InitCellWay.random);
+            Maze1.Starter("dotStarter", Maze1.Bonus("dot", 10, 0, 1, 20), 0, GridStarter.InitCellWay.random);
         }
 
         static GameObject Enemy(string name, Maze2Enemy1.Kind kind, bool faster, bool smarter)
