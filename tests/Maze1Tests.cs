@@ -17,7 +17,7 @@ public class Maze1Tests
     }
 
     /// <summary>The first cell on the shortest way from a cell to the nearest goal, around the blocked cells; null if none.</summary>
-    public static MazeCell Step(MazeCell from, Func<MazeCell, bool> goal, ICollection<MazeCell> blocked = null)
+    public static MazeCell Step(MazeCell from, Func<MazeCell, bool> goal, ICollection<MazeCell> blocked = null, Func<MazeCell, IEnumerable<MazeCell>> ways = null)
     {
         var came = new Dictionary<MazeCell, MazeCell> { [from] = from };
         var queue = new Queue<MazeCell>(new[] { from });
@@ -29,7 +29,7 @@ public class Maze1Tests
                 while (came[c] != from) c = came[c];
                 return c;
             }
-            foreach (MazeCell n in Ways(c))
+            foreach (MazeCell n in (ways ?? Ways)(c))
                 if ((blocked == null || !blocked.Contains(n)) && came.TryAdd(n, c)) queue.Enqueue(n);
         }
         return null;

@@ -12,28 +12,41 @@ public class Maze2Tests
     static int Lives() => GameObject.Find("infoHeroes").GetComponentsInChildren<Maze2Hero>().Length;
     static List<Maze2Enemy1> Enemies() => UnityEngine.Object.FindObjectsOfType<Maze2Enemy1>().Where(e => !e.inCage).ToList();
 
-    /// <summary>Drags the hero cell by cell toward the nearest goal until done, keeping off the enemies' ways when avoid.</summary>
-    static void Walk(Session s, Func<MazeCell, bool> goal, Func<bool> done, bool avoid, ICollection<MazeCell> keepOff = null)
+    // The open ways and those a turner closes: the hero switches a turner on entering its block.
+    static IEnumerable<MazeCell> Through(MazeCell c) => Maze1Tests.Ways(c).Concat(new[] {
+        c.isTurnerUp ? c.up : null, c.isTurnerDown ? c.down : null, c.isTurnerLeft ? c.left : null, c.isTurnerRight ? c.right : null }.Where(n => n != null));
+    static bool InBlock(MazeCell c) => Sage.grid.turners.Any(t => new[] { t.cell0, t.cell1, t.cell2, t.cell3 }.Contains(c));
+
+    /// <summary>Drags the hero cell by cell toward the nearest goal until done, when avoid keeping two cells off the enemies.</summary>
+    public static void Walk(Session s, Func<MazeCell, bool> goal, Func<bool> done, bool avoid)
     {
-        for (int i = 0; i < 600 && !done(); i++)
+        for (int i = 0; i < 500 && !done(); i++)
         {
-            var blocked = new HashSet<MazeCell>(keepOff ?? new MazeCell[0]);
+            var danger = new Dictionary<MazeCell, int>();
+            var queue = new Queue<MazeCell>();
             foreach (Maze2Enemy1 e in avoid ? Enemies() : new List<Maze2Enemy1>())
+                foreach (MazeCell c in new[] { e.currentCell ?? CellOf(e), CellOf(e) })
+                    if (danger.TryAdd(c, 0)) queue.Enqueue(c);
+            while (queue.Count > 0)
             {
-                MazeCell c = e.currentCell ?? CellOf(e);
-                blocked.UnionWith(Maze1Tests.Ways(c).Append(c).Append(CellOf(e)));
+                MazeCell c = queue.Dequeue();
+                if (danger[c] < 2) foreach (MazeCell n in Maze1Tests.Ways(c)) if (danger.TryAdd(n, danger[c] + 1)) queue.Enqueue(n);
             }
-            MazeCell at = CellOf(Sage.currentHero), next = Maze1Tests.Step(at, goal, blocked);
-            if (next == null || next == at) s.Do("wait 0.3");
-            else Maze1Tests.Drag(s, Sage.currentHero.gameObject, next.cellPos() - at.cellPos());
+            GameObject hero = Sage.currentHero.gameObject;
+            MazeCell at = CellOf(Sage.currentHero), next = Maze1Tests.Step(at, goal, danger.Keys, Through);
+            if (next == null && danger.ContainsKey(at)) next = Maze1Tests.Ways(at).OrderBy(n => danger.GetValueOrDefault(n, 9)).Last();
+            Vector3 d = next == null ? Vector3.zero : next == at ? at.cellPos() - hero.transform.localPosition : next.cellPos() - at.cellPos();
+            if (next != null && next != at && !Maze1Tests.Ways(at).Contains(next))
+                d = Maze1Tests.Ways(at).OrderBy(InBlock).First().cellPos() - at.cellPos();
+            if (d.magnitude < 1) s.Do("wait 0.3");
+            else Maze1Tests.Drag(s, hero, d);
         }
     }
 
     [Fact]
     public void DotsScoreEnemiesCostLivesTurnersSwitchAndTheLevelsFollowUntilNoLifeIsLeft()
     {
-        UnityEngine.Random.seed = 5;
-        var s = new Session("maze2");
+        var s = new Session("maze2", seed: 5);
         var splash = s.Do("tap play", "show");
         Assert.Contains("screen: screenLevelInfo", splash);
         Assert.Contains("  prelevelSuperbonusPointsGo: 300", splash);

@@ -13,9 +13,10 @@ public class Session
     public static readonly string Prefs = Path.Combine(Path.GetTempPath(), "example-tests-prefs-" + Environment.ProcessId + ".txt");
     public readonly List<string> Printed = new List<string>();
 
-    /// <summary>A fresh start of the program on the scene, with no saved preferences unless keepPrefs.</summary>
-    public Session(string scene, bool keepPrefs = false)
+    /// <summary>A fresh start of the program on the scene, with no saved preferences unless keepPrefs, and the same draws for the same seed.</summary>
+    public Session(string scene, bool keepPrefs = false, int seed = 1)
     {
+        UnityEngine.Random.seed = seed;
         Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Prefs);
         if (!keepPrefs) File.Delete(Prefs);
         Host.Print = Printed.Add;

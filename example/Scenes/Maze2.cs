@@ -27,7 +27,7 @@ namespace Scenes
             Kit.Obj("infoCage", work, -520, -200);
             GameObject lives = Kit.Obj("infoHeroes", work, 0, -330);
 
-            GameObject hero = Maze1.Actor("hero", false);
+            GameObject hero = Maze1.Actor("hero", false, 48);
             hero.AddComponent<Maze2Hero>();
             hero.AddComponent<FxGhost>();
             hero.AddComponent<MazeDriverB>().oneCellSpeed = Maze1.OneCellPerDrag;
@@ -39,8 +39,8 @@ namespace Scenes
             Turner turner = Kit.Obj("turner", turnerPoint).AddComponent<Turner>();
             turner.gameObject.AddComponent<SpriteRenderer>().sprite = Kit.Sprite("turner");
             Kit.Box2D(turner.gameObject, 100, 100, true);
-            turner.hScale = new Vector3(1.2f, 0.24f, 1);
-            turner.vScale = new Vector3(0.24f, 1.2f, 1);
+            turner.hScale = new Vector3(1.2f, 0.72f, 1);
+            turner.vScale = new Vector3(0.72f, 1.2f, 1);
             turner.turnerSound = Kit.Clip("turner");
 
             GameObject superbonus = Maze1.Bonus("superbonus", 0, 0, 0);
@@ -75,7 +75,7 @@ namespace Scenes
             TextMeshPro letter = Kit.Prefab("letter").AddComponent<TextMeshPro>();
             letter.gameObject.AddComponent<Letter>();
             letter.gameObject.AddComponent<Tweeny>();
-            Kit.Box2D(letter.gameObject, 10, 10, true);
+            Kit.Box2D(letter.gameObject, 6, 6, true);
             words.letterPrefab = letter.gameObject;
             words.words = new List<AchievementWord>();
             string[] colors = { "red", "green", "blue" };
