@@ -83,4 +83,28 @@ public class Maze2Tests
         Walk(s, c => Enemies().Any(e => CellOf(e) == c), () => App.app.state == App.State.GameFailed, false);
         Assert.Equal(0, Lives());
     }
+
+    [Fact]
+    public void ATakenLetterFliesToTheActiveWordAndACompletedWordActs()
+    {
+        var s = new Session("maze2", seed: 5);
+        s.Do("tap play", "wait 2");
+        var starter = Session.One<AchievementWordsStarter>();
+        var effects = new Dictionary<string, Func<bool>> {
+            ["life"] = () => Lives() == 5, ["ghost"] = () => Sage.currentHero.fxGhost.enabled, ["cage"] = () => Enemies().Count == 0 };
+        Assert.Equal(4, Lives());
+        foreach (AchievementWord word in starter.words)
+        {
+            // All the word's letters but one are taken already; the hero takes the last one while the word is active.
+            Letter last = UnityEngine.Object.FindObjectsOfType<Letter>().First(l => word.word.Contains(l.letter));
+            word.uncovered = word.word.Replace(last.letter, "");
+            int completed = s.Printed.Count(l => l == "♪ wordCompleted");
+            Walk(s, c => last && starter.words[starter.pulseNo] == word && CellOf(last) == c,
+                () => s.Printed.Count(l => l == "♪ wordCompleted") > completed, true);
+            Assert.Equal("", word.uncovered);
+            s.Do("wait 1");
+            Assert.True(effects[word.word]());
+        }
+        Assert.False(Sage.currentHero.fxGhost.enabled);
+    }
 }
