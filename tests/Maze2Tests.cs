@@ -18,7 +18,7 @@ public class Maze2Tests
     static bool InBlock(MazeCell c) => Sage.grid.turners.Any(t => new[] { t.cell0, t.cell1, t.cell2, t.cell3 }.Contains(c));
 
     /// <summary>Drags the hero cell by cell toward the nearest goal until done, when avoid keeping two cells off the enemies.</summary>
-    public static void Walk(Session s, Func<MazeCell, bool> goal, Func<bool> done, bool avoid)
+    static void Walk(Session s, Func<MazeCell, bool> goal, Func<bool> done, bool avoid)
     {
         for (int i = 0; i < 500 && !done(); i++)
         {
