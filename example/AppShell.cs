@@ -10,11 +10,7 @@ public static class AppShell
     /// <summary>Builds the shell around a sage of type T; the game's own part is added to the returned sage.</summary>
     public static T Build<T>() where T : Sage
     {
-        GameObject cam = Kit.Obj("Main Camera", null, 0, 0, -10);
-        cam.AddComponent<Camera>().orthographicSize = 400;
-        cam.AddComponent<AudioSource>();
-
-        GameObject appGo = Kit.Obj("app");
+        GameObject appGo = CameraAndApp();
         App app = appGo.AddComponent<App>();
         appGo.AddComponent<Game>();
         appGo.AddComponent<AudioSource>();
@@ -102,6 +98,15 @@ public static class AppShell
         sage.sageColors = new SageColors { answerPredefined = Color.cyan };
         sage.balloonsParams = new BalloonsParams();
         return sage;
+    }
+
+    /// <summary>The main camera, and the empty "app" object that the scene's own components go on.</summary>
+    public static GameObject CameraAndApp()
+    {
+        GameObject cam = Kit.Obj("Main Camera", null, 0, 0, -10);
+        cam.AddComponent<Camera>().orthographicSize = 400;
+        cam.AddComponent<AudioSource>();
+        return Kit.Obj("app");
     }
 
     /// <summary>A hi-score table of three rows, each a counter shown on the title screen.</summary>

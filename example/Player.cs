@@ -107,18 +107,15 @@ public static class Player
         return labels;
     }
 
-    static GameObject Touch(string label)
-    {
-        foreach (var kv in Touchables()) if (kv.Key == label) return kv.Value;
-        throw new ArgumentException("nothing to touch named " + label);
-    }
+    static GameObject Labelled(List<KeyValuePair<string, GameObject>> labels, string label) => labels.FirstOrDefault(kv => kv.Key == label).Value;
+
+    static GameObject Touch(string label) => Labelled(Touchables(), label) ?? throw new ArgumentException("nothing to touch named " + label);
 
     static GameObject Target(string label)
     {
-        foreach (var kv in Touchables()) if (kv.Key == label) return kv.Value;
         var named = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == label.Split('#')[0]);
-        foreach (var kv in Labels(Ordered(named))) if (kv.Key == label) return kv.Value;
-        return Ordered(named).FirstOrDefault() ?? named.FirstOrDefault() ?? throw new ArgumentException("no object named " + label);
+        return Labelled(Touchables(), label) ?? Labelled(Labels(Ordered(named)), label)
+            ?? Ordered(named).FirstOrDefault() ?? named.FirstOrDefault() ?? throw new ArgumentException("no object named " + label);
     }
 
     static void Press(GameObject go)

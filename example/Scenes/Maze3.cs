@@ -9,20 +9,12 @@ namespace Scenes
 
         public static void Build()
         {
-            GameObject app = CameraAndApp();
+            GameObject app = AppShell.CameraAndApp();
             app.AddComponent<Game>();
             app.AddComponent<LevelsEntrancesScene>();
             Touchable entrance = Kit.Button("level1", null, 0, 0, "startLevel", Kit.Clip("click"));
             entrance.tapEventV1 = Maze3Main.Name;
             entrance.gameObject.AddComponent<LevelEntrance>();
-        }
-
-        public static GameObject CameraAndApp()
-        {
-            GameObject cam = Kit.Obj("Main Camera", null, 0, 0, -10);
-            cam.AddComponent<Camera>().orthographicSize = 400;
-            cam.AddComponent<AudioSource>();
-            return Kit.Obj("app");
         }
     }
 
@@ -37,7 +29,7 @@ namespace Scenes
 
         public static void Build()
         {
-            GameObject app = LevelsEntrances.CameraAndApp();
+            GameObject app = AppShell.CameraAndApp();
             Maze3 maze3 = app.AddComponent<Maze3>();
             app.AddComponent<Level>();
             GameObject enemy = Thing(Kit.Prefab("enemyWhite"));
