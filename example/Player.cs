@@ -140,8 +140,8 @@ public static class Player
         Run(0.5f);
     }
 
-    // What a renderer draws: its sprite, or for a plain quad (not text) its material.
-    static string Picture(Renderer r) => r is SpriteRenderer s ? s.sprite?.name : r.GetComponent<TextMesh>() == null ? r.material?.name : null;
+    // What a renderer draws: its sprite unless its colour is fully transparent, or for a plain quad (not text) its material.
+    static string Picture(Renderer r) => r is SpriteRenderer s ? (s.color.a > 0 ? s.sprite?.name : null) : r.GetComponent<TextMesh>() == null ? r.material?.name : null;
 
     static bool Hides(Vector3 front, Vector3 back) =>
         front.z < back.z && Mathf.Abs(front.x - back.x) < 1 && Mathf.Abs(front.y - back.y) < 1;

@@ -93,6 +93,7 @@ public class AppTests
     public void TheStoreAnswersUnpaidSoNothingUnlocksAndAdsPulse()
     {
         var s = new Session("memory");
+        Assert.True(AdNetwork.BannerVisible);
         Assert.Contains("screen: screenShop", s.Do("tap showShop", "show"));
         var printed = s.Do("tap removeAds", "tap buyFullVersion", "tap rateMe", "tap moreApps");
         Assert.Equal(2, printed.Count(l => l == "store: buy example.games.product.remove.ads: not paid"));

@@ -26,7 +26,7 @@ public class HungryBallTests
     public void TheBallEatsFoodReachesTheEndPointAndMeetsBombsAndExtraTimeOnTheNextLevel()
     {
         var s = new Session("hungryball");
-        s.Do("tap play", "wait 3");
+        Assert.DoesNotContain("♪ stickIn", s.Do("tap play", "wait 3"));
         Assert.Equal(4, Object.FindObjectsOfType<Wall>().Length);
         Assert.Equal(-377, Sage.hero.transform.localPosition.y, 1);
         Assert.NotEmpty(Items("food"));
@@ -34,7 +34,7 @@ public class HungryBallTests
 
         string dir = new[] { "left", "right" }.First(d => Clear(new Vector3(d == "left" ? -280 : 280, -377)));
         Assert.Contains("♪ stickIn", s.Do("swipe hero " + dir, "wait 1.5"));
-        Assert.Equal(277, Mathf.Abs(Sage.hero.transform.localPosition.x), 1);
+        Assert.Equal(280, Mathf.Abs(Sage.hero.transform.localPosition.x), 1);
         Assert.Equal(Vector3.zero, Sage.hero.rigidbody.velocity);
 
         Emitter food = Sage.sageEmitters.food, bomb = Sage.sageEmitters.bomb, extra = Sage.sageEmitters.extraTime;

@@ -49,6 +49,7 @@ public class MemoryTests
         Assert.Contains(b, s.Touchables());
         s.Do("tap " + a, "tap " + b, "wait 1.5");
         Assert.Equal(-4, App.app.points.value);
+        Assert.DoesNotContain("=toy", s.Do("show").Single(l => l.StartsWith("pictures: ")));
 
         float time = App.app.timer.value;
         s.Do("tap " + pairs[0][0], "tap " + pairs[0][1], "wait 1.5");

@@ -73,6 +73,7 @@ public class QuizTests
         Answer(s, true, tiles[1]);
         Assert.Equal(-10, Points);
         Assert.Equal(0, Sage.currentQuestionView.GetComponent<SpriteRenderer>().color.a);
+        Assert.DoesNotContain(" " + tiles[1] + "=", s.Do("show").Single(l => l.StartsWith("pictures: ")));
         Assert.Equal(Sage.currentQuestionView.question.correctAnswer.content, Sage.currentQuestionView.questionMarkAnswerView.text1.text);
 
         foreach (string tile in tiles.Skip(2)) Answer(s, true, tile);

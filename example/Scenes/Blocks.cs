@@ -1,4 +1,4 @@
-// The blocks scene (scenes.md part 8): the title's picture chooser, "PreviewBlockEmitter", the half-size pattern in
+// The blocks scene: the title's picture chooser, "PreviewBlockEmitter", the half-size pattern in
 // "previewBox", the building area "buildingBox", the palette parent "toolBox" and the skin's prefabs and materials.
 using UnityEngine;
 

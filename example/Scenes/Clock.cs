@@ -1,4 +1,4 @@
-// The read-the-clock scene (scenes.md part 3): "timeCounter" with the two hands and the am/pm label, the
+// The read-the-clock scene: "timeCounter" with the two hands and the am/pm label, the
 // HH:MM boxes "answerBox0".."answerBox3", and the digit pieces and balloons the answer games share.
 using System.Globalization;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The cross puzzles (scenes.md parts 4 and 5): the "diagram" box of 5×5 cells, the answerBox prefab with the
+// The cross puzzles: the "diagram" box of 5×5 cells, the answerBox prefab with the
 // answer font, and the digit pieces and balloons shared with the clock.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The hungry ball scene (scenes.md part 9): the shell, the ball and wall prefabs, and the six emitters whose
+// The hungry ball scene: the shell, the ball and wall prefabs, and the six emitters whose
 // bonuses drop into the arena box "b0".
 using UnityEngine;
 
@@ -11,7 +11,7 @@ namespace Scenes
         public static void Build()
         {
             HungryBallSage sage = AppShell.Build<HungryBallSage>();
-            GameObject hero = Thing("hero", 36);
+            GameObject hero = Thing("hero", 30);
             HungryBallHero h = hero.AddComponent<HungryBallHero>();
             h.OnStickIn = Kit.Clip("stickIn");
             h.OnStickOut = Kit.Clip("stickOut");

@@ -1,4 +1,4 @@
-// The match scene (scenes.md part 7): the shell, "iconEmitter" with its icon prefab, "questionsBox" and "answersBox".
+// The match scene: the shell, "iconEmitter" with its icon prefab, "questionsBox" and "answersBox".
 using UnityEngine;
 
 namespace Scenes

@@ -1,4 +1,4 @@
-// The quiz scenes (scenes.md part 2): the shell with the menu on the title screen, the five view emitters and
+// The quiz scenes: the shell with the menu on the title screen, the five view emitters and
 // their prefabs, the puzzle and the right column. MathForKids reads its menu from Resources; Spelling and
 // DoublePuzzle are the two menus lms.Lms builds in code.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The maze 1 scene (scenes.md part 10): the shell, mazeSkin, "walls" beside "actors", the general emitter and,
+// The maze 1 scene: the shell, mazeSkin, "walls" beside "actors", the general emitter and,
 // under "root", GridStarters for the hero and the bonuses.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The maze 2 scene (scenes.md part 11): the shell, mazeSkin, maze2skin, "workArea" with the maze parents and
+// The maze 2 scene: the shell, mazeSkin, maze2skin, "workArea" with the maze parents and
 // the lives row, the words, "screenLevelInfo", and under "root" the hero, enemy, words and dots Starters.
 using System.Collections.Generic;
 using TMPro;

@@ -1,4 +1,4 @@
-// The scenes without an App (scenes.md part 14): the level entrances, and the Maze 3 level they lead to.
+// The scenes without an App: the level entrances, and the Maze 3 level they lead to.
 using UnityEngine;
 
 namespace Scenes

@@ -1,4 +1,4 @@
-// The memory scene (scenes.md part 6): the shell, and the toy and cover emitters under "workArea".
+// The memory scene: the shell, and the toy and cover emitters under "workArea".
 using UnityEngine;
 
 namespace Scenes
@@ -16,6 +16,7 @@ namespace Scenes
             Kit.Emitter("memoryToyEmitter", AppShell.Play, toy, "workArea", Kit.Sprites("toy", 20));
 
             GameObject cover = Kit.Prefab("cover");
+            cover.transform.position = new Vector3(0, 0, -1);
             cover.AddComponent<SpriteRenderer>();
             cover.AddComponent<MemoryCover>();
             cover.AddComponent<Touchable>().isTapable = true;

@@ -1,4 +1,4 @@
-// The riddler scene (scenes.md part 12): the shell, its timer with "timeOver", and one puzzle of units
+// The riddler scene: the shell, its timer with "timeOver", and one puzzle of units
 // on the 64-unit grid under "puzzle", laid out by Map.
 using UnityEngine;
 

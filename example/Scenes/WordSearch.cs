@@ -1,4 +1,4 @@
-// The word search scene (scenes.md part 13): Sage.sageStuffGoName holds the board box and the answers area; the
+// The word search scene: Sage.sageStuffGoName holds the board box and the answers area; the
 // round sets it at y 300, so it sits in a holder 350 lower to keep the board in view. The blank piece in the
 // answers area is the one Piece copies for labels and letters.
 using UnityEngine;

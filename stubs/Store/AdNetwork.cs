@@ -10,13 +10,14 @@ namespace Store
 		public static int BannersLoaded { get; private set; }
 
 		/// <summary>
-		/// The network starts with the program: ads on, no banner yet.
+		/// The network starts with the program: ads on, the banner shown.
 		/// </summary>
 		public static void Start()
 		{
 			Enabled = true;
 			BannerVisible = false;
 			BannersLoaded = 0;
+			SetVisible(Enabled);
 		}
 
 		public static void Disable()
