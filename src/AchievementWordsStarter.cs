@@ -56,8 +56,8 @@ public class AchievementWordsStarter : Starter {
     }
 
     /// <summary>
-    /// Picks randomLettersCount distinct letters from all words joined; each pick removes every
-    /// copy of that letter from the pool.
+    /// Picks up to randomLettersCount distinct letters from all words joined; each pick removes
+    /// every copy of that letter from the pool.
     /// </summary>
     public void SetRandomLetters() {
         randomLetters = string.Empty;
@@ -66,10 +66,9 @@ public class AchievementWordsStarter : Starter {
             word2letters += word.word;
         }
 
-        for (int i = 0; i < randomLettersCount; i++) {
-            // The upper bound is Length-2 as written, so the pool must keep at least two
-            // characters for each pick.
-            int letterIndex=Randomizer.OneInt(0,word2letters.Length - 2);
+        // Stops early once the pool is empty.
+        for (int i = 0; i < randomLettersCount && word2letters.Length > 0; i++) {
+            int letterIndex=Randomizer.OneInt(0,word2letters.Length - 1);
             randomLetters += word2letters[letterIndex];
             word2letters = word2letters.Replace(word2letters[letterIndex].ToString(), string.Empty);
             

@@ -60,7 +60,6 @@ public class Bonus : MonoBehaviour
     /// </summary>
     public void Collect()
     {
-        // A zero add would reset the counter's adding rate and stall what is still pending.
         if (points != 0)
             App.app.points.SetValueToAdd(points);
         if (energy != 0)

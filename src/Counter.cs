@@ -167,8 +167,8 @@ public class Counter : MonoBehaviour
     }
 
     /// <summary>
-    /// withReset replaces the pending amount; otherwise it accumulates. The rate comes only from
-    /// the new amount, so with 10 pending, adding 5 over 1 s drains all 15 at 5 per second.
+    /// withReset replaces the pending amount; otherwise it accumulates. The rate comes from the
+    /// whole pending amount, so with 10 pending, adding 5 over 1 s drains all 15 at 15 per second.
     /// </summary>
     public void SetValueToAdd(float valueToAdd, bool withReset, float addingTime)
     {
@@ -187,7 +187,7 @@ public class Counter : MonoBehaviour
         }
         else
         {
-            addingValuePerSecond = valueToAdd / addingTime;
+            addingValuePerSecond = this.valueToAdd / addingTime;
         }
     }
 	#endregion
@@ -252,8 +252,7 @@ public class Counter : MonoBehaviour
 
 			if (tickingMode == TickingMode.IncreasingByTime)
             {
-                // Ticking writes value directly, bypassing SetValue's min and max clamps.
-                value += computedTimeScale;
+                SetValue(value + computedTimeScale);
             }
             else
             {

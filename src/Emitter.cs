@@ -279,12 +279,6 @@ public class Emitter : MonoBehaviour
 
     internal void BackToPool(EmittedGo ego)
     {
-        // Stops emitting once stopAfterCollected items came back this round; 0 disables the check.
-        if (stopAfterCollected > 0 && counts.roundBacked >= stopAfterCollected)
-        {
-            Stop(); 
-        }
-
         ego.gameObject.SetActive(false);
         if (ego.gameObject != null)
         {
@@ -301,6 +295,11 @@ public class Emitter : MonoBehaviour
         if (pool.IndexOf(ego) >= 0) return;
 
         counts.IncBacked();
+        // Stops emitting once stopAfterCollected items came back this round; 0 disables the check.
+        if (stopAfterCollected > 0 && counts.roundBacked >= stopAfterCollected)
+        {
+            Stop(); 
+        }
         lives.Remove(ego);
         pool.Add(ego);
 

@@ -46,7 +46,7 @@ public class FxSlowMotion : MonoBehaviour
 		{
 			// Covers the fraction of the remaining distance left in this frame, so the object
 			// arrives as time runs out.
-			float f = Time.deltaTime / currentTime;			
+			float f = Time.deltaTime / (currentTime + Time.deltaTime);			
 			transform.position = transform.position + ((destination - transform.position) * f);
 			f = elapsedTime / fxTime;
 			// f*PI*360 gives about 1131 degrees in total, a little over three turns.

@@ -48,10 +48,11 @@ public class Level : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Restores normal time speed after removing the pause screen.
+	/// Restores normal time speed and play after removing the pause screen.
 	/// </summary>
 	public void HidePauseScreen() {
 		Go.DestroyGameObject(pauseScreenGo);
 		Time.timeScale = 1;
+		state = State.playing;
 	}
 }

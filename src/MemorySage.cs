@@ -209,7 +209,7 @@ public class MemorySage : Sage {
 				case 6:
 					return new Vector2(6,5);
 				case 7:
-					return new Vector2(7,5);
+					return new Vector2(8,4);
 				default:
 					return new Vector2(8,5);
 				}

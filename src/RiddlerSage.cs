@@ -75,7 +75,7 @@ public class RiddlerSage : Sage
         if (u.type == Unit.Type.Exit)
         {
             ended = true;
-            RiddlerNewGame();
+            Application.LoadLevel(Application.loadedLevelName);
         }
     }
 

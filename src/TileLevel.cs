@@ -148,11 +148,11 @@ public class TileLevel
             SetPartition(cell, unit as Partition);
         }
 
-        // A stone does not become mainUnit; it walls its cell on all four sides, and the facing
-        // sides of the neighbours too.
+        // A stone or partition does not become mainUnit; a stone walls its cell on all four sides,
+        // and the facing sides of the neighbours too.
         if (unit.type == Unit.Type.Stone) {
             SetStone(cell);
-        } else {
+        } else if (unit.type != Unit.Type.Partition) {
             cell.mainUnit = unit;                    
         }
 	}

@@ -65,7 +65,8 @@ public class XmlFiller
 		s.id = statementSetNode.GetValue("@id");
 		s.name = statementSetNode.GetValue("@name");
 		XMLNodeList statementsNodes = statementSetNode.GetNodeList("items>0>lms.Statement");
-		// A set with no items element makes statementsNodes null, and this loop then throws.
+		// A set with no items element makes statementsNodes null and gives an empty set.
+		if (statementsNodes != null)
 		foreach(XMLNode statementNode in statementsNodes)
 		{
 			s.statements.Add(statementNode.GetValue("@content"));

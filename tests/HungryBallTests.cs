@@ -54,6 +54,7 @@ public class HungryBallTests
         float budget = Budget();
         Chase(s, "bomb", () => bomb.counts.roundBacked > 0);
         Chase(s, "extraTime", () => extra.counts.roundBacked > 0);
+        Assert.True(extra.stopped);
         Assert.InRange(Budget() - budget - 15 + 20 * bomb.counts.roundBacked, -1.5f, 1.5f);
     }
 }

@@ -87,7 +87,7 @@ public class Maze2Tests
     [Fact]
     public void ATakenLetterFliesToTheActiveWordAndACompletedWordActs()
     {
-        var s = new Session("maze2", seed: 5);
+        var s = new Session("maze2", seed: 4);
         s.Do("tap play", "wait 2");
         var starter = Session.One<AchievementWordsStarter>();
         var effects = new Dictionary<string, Func<bool>> {
@@ -106,5 +106,12 @@ public class Maze2Tests
             Assert.True(effects[word.word]());
         }
         Assert.False(Sage.currentHero.fxGhost.enabled);
+
+        // Any letter of a small pool can be drawn, the last one too, and no more than the pool holds.
+        starter.words = new List<AchievementWord> { new AchievementWord { word = "ab" } };
+        starter.randomLettersCount = 3;
+        var drawn = Enumerable.Range(0, 20).Select(_ => { starter.SetRandomLetters(); return starter.randomLetters; }).ToList();
+        Assert.All(drawn, d => Assert.Equal("ab", string.Concat(d.OrderBy(c => c))));
+        Assert.Contains("ba", drawn);
     }
 }

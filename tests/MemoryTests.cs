@@ -67,6 +67,16 @@ public class MemoryTests
         FindAllPairs(s); s.Do("wait 3");
         Assert.Equal(3, App.app.round.Int());
         Assert.Equal(8, CoversByPicture().Values.Sum(p => p.Count));
+
+        // The full version's bigger grids give every toy a partner.
+        s.Do("tap pause", "tap menu", "tap showShop");
+        Store.AppStore.SetPaidForTest(true);
+        try { s.Do("tap buyFullVersion"); }
+        finally { Store.AppStore.SetPaidForTest(false); }
+        s.Do("tap menu", "tap play");
+        App.app.StartLevel(21);
+        Assert.Equal(32, CoversByPicture().Values.Sum(p => p.Count));
+        Assert.All(CoversByPicture().Values, p => Assert.Equal(0, p.Count % 2));
     }
 
     [Fact]

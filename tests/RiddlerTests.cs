@@ -18,12 +18,18 @@ public class RiddlerTests
         Assert.Equal(new[] { "♪ click" }, s.Do("swipe hero right"));
         Assert.Equal(start + new Vector3(64, 0), Hero());
         Assert.Equal(new[] { "♪ boxToWater" }, s.Do("swipe hero right"));
-        Assert.DoesNotContain(Object.FindObjectsOfType<Unit>(), u => u.type == Unit.Type.Box);
+        Assert.Single(Object.FindObjectsOfType<Unit>(), u => u.type == Unit.Type.Box);
         Assert.Single(Object.FindObjectsOfType<Unit>(), u => u.type == Unit.Type.Water);
 
-        s.Do("swipe hero right", "swipe hero right");
+        // The top box shares its cell with a partition on its right edge, so it can't be pushed that way.
+        s.Do("swipe hero right", "swipe hero up", "swipe hero up");
+        Assert.Equal(start + new Vector3(192, 128), Hero());
         Assert.Equal(new[] { "♪ incorrectAnswer" }, s.Do("swipe hero right"));
-        Assert.Contains("♪ gameOver", s.Do("swipe hero up"));
+        Assert.Equal(start + new Vector3(192, 128), Hero());
+
+        s.Do("swipe hero down", "swipe hero down", "swipe hero right");
+        Assert.Equal(new[] { "♪ incorrectAnswer" }, s.Do("swipe hero right"));
+        Assert.DoesNotContain("♪ gameOver", s.Do("swipe hero up"));
         Assert.Equal(start, Hero());
         Assert.Equal(2, Object.FindObjectsOfType<Unit>().Count(u => u.type == Unit.Type.Water));
         Assert.Equal(0, App.app.points.value);

@@ -17,6 +17,22 @@ public class RulesTests
     }
 
     [Fact]
+    public void APendingAmountDrainsWhateverIsAddedToIt()
+    {
+        var s = new Session("memory");
+        s.Do("tap play");
+        Counter points = App.app.points;
+        points.SetValueToAdd(20);
+        points.SetValueToAdd(-2);
+        s.Do("wait 2");
+        Assert.Equal(18, points.value);
+        points.SetValueToAdd(10);
+        points.SetValueToAdd(0);
+        s.Do("wait 2");
+        Assert.Equal(28, points.value);
+    }
+
+    [Fact]
     public void ASwipeIsNotATapButReachesTheReceiver()
     {
         var s = new Session("memory");

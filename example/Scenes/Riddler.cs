@@ -10,7 +10,7 @@ namespace Scenes
 
         // Rows from the top; a cell each: H hero, the letters of Kinds, '.' empty. '|' is a partition on the
         // edge between the cells either side of it and takes no cell.
-        static readonly string[] Map = { "..X..", "S.W.E", "HB.W.|." };
+        static readonly string[] Map = { "..X.B|", "S.W.E", "HB.W.|." };
         const string Kinds = "EBWS|X"; // in the order of Unit.Type
 
         public static void Build()
