@@ -60,6 +60,7 @@ public class Bonus : MonoBehaviour
     /// </summary>
     public void Collect()
     {
+        // A zero add would restart the drain of what is still pending over a whole addingTime.
         if (points != 0)
             App.app.points.SetValueToAdd(points);
         if (energy != 0)
