@@ -1,4 +1,4 @@
-// The App's shared screens and services in the memory scene: pause, settings, hi-scores, shop and ads (issue 5).
+// The App's shared screens and services in the memory scene: pause, settings, hi-scores, shop and ads.
 using System;
 using System.Linq;
 using Store;

@@ -1,4 +1,4 @@
-// The blocks game (issue 11): choose a picture on the title, then copy it with palette bricks.
+// The blocks game: choose a picture on the title, then copy it with palette bricks.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Reading the clock (issue 8): digits dragged onto the HH:MM boxes through the global Answer piece.
+// Reading the clock: digits dragged onto the HH:MM boxes through the global Answer piece.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

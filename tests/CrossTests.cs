@@ -1,4 +1,4 @@
-// The cross puzzles (issue 9): addition/subtraction and multiplication on a 5×5 diagram.
+// The cross puzzles: addition/subtraction and multiplication on a 5×5 diagram.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

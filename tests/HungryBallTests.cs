@@ -1,4 +1,4 @@
-// The hungry ball game (issue 12): swipes, walls, food, the end point, bombs and extra time.
+// The hungry ball game: swipes, walls, food, the end point, bombs and extra time.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Match: drag each picture onto its silhouette (issue 10).
+// Match: drag each picture onto its silhouette.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

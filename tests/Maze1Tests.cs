@@ -1,4 +1,4 @@
-// Maze 1: a generated maze walked by dragging the hero (issue 13).
+// Maze 1: a generated maze walked by dragging the hero.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Maze 2: levels, lives, enemies, turners and the superbonus; letter words (issue 14).
+// Maze 2: levels, lives, enemies, turners and the superbonus; letter words.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The scenes without an App (issue 17): the level entrances and the Maze 3 level.
+// The scenes without an App: the level entrances and the Maze 3 level.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

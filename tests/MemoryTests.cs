@@ -1,4 +1,4 @@
-// The memory game and the App's game flow that every game shares (issue 4).
+// The memory game and the App's game flow that every game shares.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The quizzes (issue 6) and the spelling lessons and double puzzle built on them (issue 7).
+// The quizzes and the spelling lessons and double puzzle built on them.
 using System;
 using System.Collections.Generic;
 using System.Linq;

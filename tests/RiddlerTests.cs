@@ -1,4 +1,4 @@
-// The riddler puzzle (issue 15): swipes move the hero, push boxes into water; the exit and the timer reload it.
+// The riddler puzzle: swipes move the hero, push boxes into water; the exit and the timer reload it.
 using System.Linq;
 using UnityEngine;
 using Xunit;

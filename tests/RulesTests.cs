@@ -1,4 +1,4 @@
-// Rules of the project's own shared classes that every game rests on (issue 3).
+// Rules of the project's own shared classes that every game rests on.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

@@ -1,4 +1,4 @@
-// Word search: its labels and board; only the timer ends a game (issue 16).
+// Word search: its labels and board; only the timer ends a game.
 using System.Linq;
 using UnityEngine;
 using Xunit;
