@@ -36,10 +36,10 @@ public class AchievementWordsStarter : Starter {
             // Each letter goes on a random cell, taken as GridStarter chooses.
             MazeCell c = GridStarter.GetCell(grid, GridStarter.InitCellWay.random);
             GameObject letter = App.app.sage.AddRoundActor("letter"+i,letterPrefab, c.cellPos());
-            string ll = randomLetters[i].ToString();
+            string letterText = randomLetters[i].ToString();
 
-            letter.GetComponent<TextMeshPro>().text = "<b>"+ ll + "</b>";
-            letter.GetComponent<Letter>().SetLetter(this, ll);
+            letter.GetComponent<TextMeshPro>().text = "<b>"+ letterText + "</b>";
+            letter.GetComponent<Letter>().SetLetter(this, letterText);
         }
         WordsToInfolevelTextProString();
     }

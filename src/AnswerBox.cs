@@ -85,7 +85,7 @@ public class AnswerBox : MonoBehaviour {
 		App.app.audio.PlayOneShot(App.app.lms.sounds.correctMatch);
 		// Bonus points scale with the timer percentile, so faster answers earn more. Each correct
 		// answer also adds 10 to the timer.
-		App.app.points.SetValueToAdd(ab.bonusPoints*App.app.timer.percentyl(), false);
+		App.app.points.SetValueToAdd(ab.bonusPoints*App.app.timer.roundedRatio(), false);
 		App.app.timer.SetValueToAdd(10, false);
         // This runs last, so the round check already sees the new points and the filled box.
         App.app.sage.CheckRoundState();

@@ -101,8 +101,8 @@ public class Tiler<T> {
     /// Resets every tile to default(T), which is null for reference types and 0 for numbers.
     /// </summary>
     public void Clear() {
-        for (int col = 0; (col < cols); col = (col + 1)) {
-            for (int row = 0; (row < rows); row = (row + 1)) {
+        for (int col = 0; col < cols; col++) {
+            for (int row = 0; row < rows; row++) {
                 this.tiles[col, row] = default(T);
             }
         }
@@ -118,9 +118,8 @@ public class XMLNodeList : System.Collections.ArrayList {
     
     // Pops the last item off the end of the arraylist and returns it.
     public XMLNode Pop() {
-        XMLNode item = null;
         // On an empty list Count - 1 is -1, so this indexer throws.
-        item = ((XMLNode)(this[(Count - 1)]));
+        XMLNode item = (XMLNode)this[Count - 1];
         Remove(item);
         return item;
     }
@@ -164,19 +163,19 @@ public class XMLNode : System.Collections.Hashtable {
         XMLNodeList list = null;
         bool isList = false;
         object obj;
-        for (int i = 0; (i < nodes.Length); i = (i + 1)) {
+        for (int i = 0; i < nodes.Length; i++) {
             if (isList) {
                 // The segment after a list must be an integer index. A non-number makes int.Parse
                 // throw, and an index outside the list throws.
-                node = ((XMLNode)(list[int.Parse(nodes[i])]));
+                node = (XMLNode)list[int.Parse(nodes[i])];
                 obj = node;
                 isList = false;
             }
             else {
                 obj = node[nodes[i]];
-                if ((obj is System.Collections.ArrayList)) {
+                if (obj is System.Collections.ArrayList) {
                     // A stored list must be an XMLNodeList; a plain ArrayList fails this cast.
-                    list = ((XMLNodeList)((System.Collections.ArrayList)(obj)));
+                    list = (XMLNodeList)obj;
                     isList = true;
                 }
                 else {

@@ -46,7 +46,7 @@ public class BalloonsTool
 			go.transform.rotation = Quaternion.Euler(0, 0, 0);
 		}
 
-		float width = CameraTool.OrgohraphicWidthSize();
+		float width = CameraTool.OrthographicWidthSize();
 		// Starts just off screen on the side opposite its travel, up to 300 units further out, so
 		// a right-flying plane starts on the left.
 		float x = UnityEngine.Random.Range(-width - 300, -width) * direction;
@@ -67,7 +67,7 @@ public class BalloonsTool
 		int direction = dir == Vector3.up ? 1 : -1;
 		GameObject go = balloon.gameObject;
 
-		float width = CameraTool.OrgohraphicWidthSize();
+		float width = CameraTool.OrthographicWidthSize();
 		float x = UnityEngine.Random.Range(-width, width);
 		// For up, y falls between -1024 and -512, below the view; for down, it is mirrored above.
 		float y = UnityEngine.Random.Range(-512 * direction, -1024 * direction);

@@ -62,7 +62,7 @@ public class BlocksLevelXmlReader
 			}
 			// Empty cells still advance the column. After column 9, 9+1-19 wraps to -9 on the next
 			// row down.
-			col++; if (col > 9) { col = col - 19; row--; }
+			col++; if (col > 9) { col = col - BlocksLevelBoss.boardCols; row--; }
 		}
 		
 		return metaBlocks;

@@ -114,8 +114,7 @@ public class BlocksSage: Sage
 	
 	private void AddColorChooserGo(string tapEventName, float x, float y)
 	{
-		UnityEngine.Object prefab = skin.colorChooserPrefab;
-		GameObject go = (GameObject)GameObject.Instantiate(prefab);
+		GameObject go = (GameObject)GameObject.Instantiate(skin.colorChooserPrefab);
 		Touchable touchable = go.GetComponent<Touchable>();
 		touchable.tapEvent = tapEventName;
 		Material material = skin.chooserBlack;
@@ -141,10 +140,8 @@ public class BlocksSage: Sage
 	
 	private void AddToolBlock(Block.BlockColor blockColor, Block.Kind kind, float x, float y)
 	{
-		Block block = null;
-		UnityEngine.Object prefab = skin.toolBlockPrefab;
-		GameObject go = (GameObject)GameObject.Instantiate(prefab);
-		block = go.GetComponent<Block>();
+		GameObject go = (GameObject)GameObject.Instantiate(skin.toolBlockPrefab);
+		Block block = go.GetComponent<Block>();
 		block.color = blockColor;
        	block.kind = kind;
 		block.Validate();
@@ -181,7 +178,7 @@ public class BlocksSage: Sage
 		// The body moves by the finger's latest step, not to the absolute touch point.
 		Vector3 translate = swip.lastPosition-swip.previousPosition;
 		Rigidbody2D rigidbody2 = swip.touchable.gameObject.GetComponentInChildren<Rigidbody2D>();
-		rigidbody2.MovePosition( (Vector2)(rigidbody2.transform.position+translate));
+		rigidbody2.MovePosition(rigidbody2.transform.position+translate);
 	}
 
 	public override void OnTouchUp(Swip swip)

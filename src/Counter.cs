@@ -63,11 +63,9 @@ public class Counter : MonoBehaviour
     public static void RefreshAllListeners()
     {
         App.Init();
-        Component[] os = App.app.rootGo.GetComponentsInChildren<Counter>(true);
-        foreach (Component component in os)
+        foreach (Counter counter in App.app.rootGo.GetComponentsInChildren<Counter>(true))
         {
-            if (component == null) continue;
-            Counter counter = component as Counter;
+            if (counter == null) continue;
             counter.SendClearToListeners();
             counter.ReadListeners();
             counter.DataToUi();
@@ -78,8 +76,8 @@ public class Counter : MonoBehaviour
     {
         Init();
         // Scans the whole scene and keeps only the listeners bound to this counter.
-        CounterListener[] os2 = FindObjectsOfType(typeof(CounterListener)) as CounterListener[];
-        foreach (CounterListener listener in os2)
+        CounterListener[] sceneListeners = FindObjectsOfType(typeof(CounterListener)) as CounterListener[];
+        foreach (CounterListener listener in sceneListeners)
         {
             if (listener.counter == this)
                 listeners.Add(listener);
@@ -104,7 +102,7 @@ public class Counter : MonoBehaviour
 
     #region currentratio
 
-    public float percentyl()
+    public float roundedRatio()
     {
         // Rounds to one decimal, so a ratio of 0.46 becomes 0.5.
         return Mathf.Round(currentRatio() * 10f) / 10f;
@@ -115,7 +113,7 @@ public class Counter : MonoBehaviour
         // A zero initial value counts as full, which avoids dividing by zero.
         if (initialValue == 0) return 1;
         if (value > initialValue) return 1;
-        return value / (float)initialValue;
+        return value / initialValue;
     }
 
     #endregion
@@ -248,15 +246,15 @@ public class Counter : MonoBehaviour
 
         if (IsTicking())
 		{
-			float computedTimeScale = bufferTime * timeScale;
+			float tickedTime = bufferTime * timeScale;
 
 			if (tickingMode == TickingMode.IncreasingByTime)
             {
-                SetValue(value + computedTimeScale);
+                SetValue(value + tickedTime);
             }
             else
             {
-                value -= computedTimeScale;
+                value -= tickedTime;
             }
         }
 
@@ -345,7 +343,7 @@ public class Counter : MonoBehaviour
         return tickingMode == TickingMode.Elapsed;
     }
 
-    public int GetFriction()
+    public int GetTenths()
     {
         // Gives the tenths digit, so 12.37 gives 3.
         return ((int)(value * 10)) % 10;

@@ -21,7 +21,7 @@ public class DebugMazeCells : MonoBehaviour
         // Grid x maps to world x and grid y to world z, one unit per cell.
         foreach (MazeCell cell in Cells)
         {
-            Vector3 cubeCenter = new Vector3(cell.Location.x, 0, (float) cell.Location.y);
+            Vector3 cubeCenter = new Vector3(cell.Location.x, 0, cell.Location.y);
             Vector3 leftBottom = new Vector3(cubeCenter.x - 0.5f, 0, cubeCenter.z - 0.5f);
             Vector3 rightBottom = new Vector3(cubeCenter.x + 0.5f, 0, cubeCenter.z - 0.5f);
             Vector3 leftTop = new Vector3(cubeCenter.x - 0.5f, 0, cubeCenter.z + 0.5f);

@@ -21,6 +21,6 @@ public class FxPulsator : MonoBehaviour
     {
         alpha += Time.deltaTime * timeAccelerator;
         // Scale swings by plus or minus scaleParamA around the start scale, so 2% at the default.
-        gameObject.transform.localScale = startingLocalScale * (1 + ((Mathf.Cos((alpha)) * scaleParamA)));
+        gameObject.transform.localScale = startingLocalScale * (1 + Mathf.Cos(alpha) * scaleParamA);
     }
 }

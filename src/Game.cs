@@ -38,8 +38,7 @@ public class Game : MonoBehaviour {
         }
         if (touchable.IsTapEvent("startLevel"))
         {
-            string id = touchable.tapEventV1;
-            Application.LoadLevel(id);
+            Application.LoadLevel(touchable.tapEventV1);
             return;
         }
 

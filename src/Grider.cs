@@ -13,7 +13,7 @@ public class Grider {
 		int x = (int)( ( (int) (position.x/size) ) * size ) ; 
 		int y = (int)( ( (int) (position.y/size) ) * size );
 
-		return new Vector3( (float) x, (float) y, position.z);
+		return new Vector3(x, y, position.z);
 
 	}
 

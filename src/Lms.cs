@@ -29,9 +29,8 @@ public class Lms {
 
 		} else {
 
-			int x = fasterIteration - levelIteration + 1;
+			return (fasterIteration - levelIteration + 1)*oneDose;
 
-			return x*oneDose;
 		}
 		
 	}

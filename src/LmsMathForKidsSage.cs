@@ -59,11 +59,11 @@ public class LmsMathForKidsSage
 
         // u6 mixes both forms: one coin flip per question chooses a sum or a difference, and
         // exactly one of the two blocks below runs.
-        bool u6content1 = "mode=dynamic&code=u6".Equals(test.sageParams);
-        bool u6random = UnityEngine.Random.Range(0, 2) == 0;
-        bool u6content2 = !u6random;
+        bool isU6 = "mode=dynamic&code=u6".Equals(test.sageParams);
+        bool u6Sum = UnityEngine.Random.Range(0, 2) == 0;
+        bool u6Difference = !u6Sum;
 
-        if ("mode=dynamic&code=u4".Equals(test.sageParams) || (u6content1 && u6random))
+        if ("mode=dynamic&code=u4".Equals(test.sageParams) || (isU6 && u6Sum))
         {
             // Each operand is 0 to 10, so a sum is at most 20.
             var number1a = UnityEngine.Random.Range(0, 11);
@@ -77,7 +77,7 @@ public class LmsMathForKidsSage
                 + " ? " + number2a.ToString()
                 + " + " + number2b.ToString();
         }
-        if ("mode=dynamic&code=u5".Equals(test.sageParams) || (u6content1 && u6content2))
+        if ("mode=dynamic&code=u5".Equals(test.sageParams) || (isU6 && u6Difference))
         {
             var number1a = UnityEngine.Random.Range(0, 11);
             var number1b = UnityEngine.Random.Range(0, 11);

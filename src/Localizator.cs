@@ -80,23 +80,23 @@ public class Localizator
         return "pl".Equals(App.app.sage.language);
     }
 
-    public static void CheckTextMesh(TextMesh a)
+    public static void CheckTextMesh(TextMesh textMesh)
     {
         // Only texts starting with "#" are keys; other texts are left untouched.
-        if (!a.text.StartsWith("#"))
+        if (!textMesh.text.StartsWith("#"))
         {
             return;
         }
 
-        String s = a.text;
+        String s = textMesh.text;
 
         // "#featureN" shows item N of the full-version list and hides the parent when there are
         // fewer than N+1 items, so the label row disappears.
         if ("#feature0".Equals(s)) {
             if (App.app.sage.fullVersionItems.Count > 0) {
-                a.text = App.app.sage.fullVersionItems[0];                
+                textMesh.text = App.app.sage.fullVersionItems[0];                
             }
-            a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 0);
+            textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 0);
             return;
         }
 
@@ -104,9 +104,9 @@ public class Localizator
         {
             if (App.app.sage.fullVersionItems.Count > 1)
             {
-                a.text = App.app.sage.fullVersionItems[1];
+                textMesh.text = App.app.sage.fullVersionItems[1];
             }
-            a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 1);
+            textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 1);
             return;
         }
 
@@ -114,9 +114,9 @@ public class Localizator
         {
             if (App.app.sage.fullVersionItems.Count > 2)
             {
-                a.text = App.app.sage.fullVersionItems[2];
+                textMesh.text = App.app.sage.fullVersionItems[2];
             }
-            a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 2);
+            textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 2);
             return;
         }
 
@@ -124,9 +124,9 @@ public class Localizator
         {
             if (App.app.sage.fullVersionItems.Count > 3)
             {
-                a.text = App.app.sage.fullVersionItems[3];
+                textMesh.text = App.app.sage.fullVersionItems[3];
             }
-            a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 3);
+            textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 3);
             return;
         }
         
@@ -134,12 +134,12 @@ public class Localizator
         {
             if (App.app.sage.fullVersionItems.Count > 4)
             {
-                a.text = App.app.sage.fullVersionItems[4];
+                textMesh.text = App.app.sage.fullVersionItems[4];
             }
-            a.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 4);
+            textMesh.transform.parent.gameObject.SetActive(App.app.sage.fullVersionItems.Count > 4);
             return;
         }
-        a.text = translate(a.text);
+        textMesh.text = translate(textMesh.text);
         
     }
 }

@@ -117,9 +117,9 @@ public class MatchSage : Sage
 		answerStay =false;
 		int count = GetQuestionCount (level);
 		unanswered = count;
-		for (int i2 = 0; i2 < count; i2++) 
+		for (int i = 0; i < count; i++) 
 		{
-			AddOneQuestionAndAnswer (i2);
+			AddOneQuestionAndAnswer (i);
 		}
 		//shuffle answers
 		Randomizer.ShuffleList<MatchIcon> (ref answers);
@@ -132,15 +132,15 @@ public class MatchSage : Sage
 		{
 			int x = i % horizontalCount;
 			int y = i / horizontalCount;
-			float k = 130;
+			float cellSize = 130;
 			Go.SetParentAtZero(questions [i].gameObject, "questionsBox");
 			// The question icons sit at z -2, in front of the answers at -1, so dragged icons draw
 			// over silhouettes.
 			Go.SetZ(questions [i].gameObject,-2);
-			TableLayoutManager.SetPosition_Deprecated (questions [i].gameObject, y, x, horizontalCount, verticalCount, k);
+			TableLayoutManager.SetPosition_Deprecated (questions [i].gameObject, y, x, horizontalCount, verticalCount, cellSize);
 			
 			Go.SetParentAtZero(answers [i].gameObject, "answersBox");
-			TableLayoutManager.SetPosition_Deprecated (answers [i].gameObject, y, x, horizontalCount, verticalCount, k);
+			TableLayoutManager.SetPosition_Deprecated (answers [i].gameObject, y, x, horizontalCount, verticalCount, cellSize);
 			Go.SetZ(answers [i].gameObject,-1);
 		}
 	}
@@ -154,7 +154,7 @@ public class MatchSage : Sage
 		return Mathf.Min (12, level);
 	}
 	
-	private void AddOneQuestionAndAnswer (int i2)
+	private void AddOneQuestionAndAnswer (int index)
 	{
 		Emitter iconEmitter = GameObject.Find ("iconEmitter").GetComponent<Emitter> ();
 		//add answer

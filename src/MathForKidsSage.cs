@@ -436,28 +436,27 @@ public class MathForKidsSage : Sage
     }
 
     /// <summary>
-    /// Ceiling division of index by columns: 7 items in 3 columns gives ((7-1)/3)+1 = 3 rows. For 0
+    /// Ceiling division of count by columns: 7 items in 3 columns gives ((7-1)/3)+1 = 3 rows. For 0
     /// items it gives 1 from integer truncation.
     /// </summary>
-    public static int CalculateRows(int columns, int index)
+    public static int CalculateRows(int columns, int count)
     {
-        var result = ((index - 1) / columns) + 1;
-        return result;
+        return ((count - 1) / columns) + 1;
     }
 
     private void ShowMenuFromTests(TestSet testSet)
     {
         int rows = CalculateRows(columns, testSet.tests.Count);
 
-        int t = -1;
+        int index = -1;
         foreach (Test test in testSet.tests)
         {
-            t++;
+            index++;
             var go = testViewsEmitter.GetOne().gameObject;
             Go.SetParentGameObject(go, "menuTiles");
             // Tiles fill row by row: index 4 with 3 columns goes to row 1, column 1.
-            int r = t / columns;
-            int c = t % columns;
+            int r = index / columns;
+            int c = index % columns;
             TableLayoutManager.SetPosition2(go, c, r, columns, rows, menuOneWidth, menuOneHeight);
             var tv = go.GetComponent<TestView>();
             tv.SetTest(test);
@@ -469,14 +468,14 @@ public class MathForKidsSage : Sage
     {
         int rows = CalculateRows(columns, testSet.subsets.Count);
 
-        int ts = -1;
+        int index = -1;
         foreach (TestSet subset in testSet.subsets)
         {
-            ts++;
+            index++;
             var go = testSetViewsEmitter.GetOne().gameObject;
             Go.SetParentGameObject(go, "menuTiles");
-            int r = ts / columns;
-            int c = ts % columns;
+            int r = index / columns;
+            int c = index % columns;
             TableLayoutManager.SetPosition2(go, c, r, columns, rows, menuOneWidth, menuOneHeight);
             var tsv = go.GetComponent<TestSetView>();
             tsv.SetTestSet(subset);

@@ -24,24 +24,24 @@ public class Maze2Sage : Sage
         {
             if(grid.turners.Count == maxTurners) break;
 
-            MazeTurner cell = grid.candidateTurners[0];
+            MazeTurner turner = grid.candidateTurners[0];
             grid.candidateTurners.RemoveAt(0);
-            cell.SetWalls();
-            grid.turners.Add(cell);
+            turner.SetWalls();
+            grid.turners.Add(turner);
             int i = 0;
             while(i < grid.candidateTurners.Count)
             {
-                MazeTurner c = grid.candidateTurners[i];
-                float dist = (c.localPosition - cell.localPosition).magnitude;
+                MazeTurner candidate = grid.candidateTurners[i];
+                float dist = (candidate.localPosition - turner.localPosition).magnitude;
                 bool isDist = dist <= grid.corridorSize;
                 // After placing a turner, candidates within one corridor of it are removed, and so
                 // are candidates whose DotsStillOk fails now that the new walls are set.
-                bool ok = ! c.DotsStillOk() || isDist;
-                if(ok)
+                bool discard = ! candidate.DotsStillOk() || isDist;
+                if(discard)
                 {
                     // Removing without incrementing i means the element shifted into slot i is
                     // checked next.
-                    grid.candidateTurners.Remove(c);
+                    grid.candidateTurners.Remove(candidate);
                 }
                 else
                 {
@@ -75,7 +75,7 @@ public class Maze2Sage : Sage
     {
         // Sprites repeat every superbonusSprites.Count levels. An empty list makes this modulo
         // throw.
-        int superbouns_ix = currentLevel % (maze2skin.superbonusSprites.Count);
+        int superbouns_ix = currentLevel % maze2skin.superbonusSprites.Count;
         go.GetComponent<SpriteRenderer>().sprite = maze2skin.superbonusSprites[superbouns_ix];
     }
 
@@ -124,8 +124,7 @@ public class Maze2Sage : Sage
         Vector3 goal = newHero.transform.position;
         // The new hero starts on top of the current hero and then moves to its slot over 1 second.
         newHero.transform.position = currentHero.transform.position;
-        float delay = 1f;
-        Tweeny t = Fxy.MoveGlobal(newHero, goal, delay, false);
+        Tweeny t = Fxy.MoveGlobal(newHero, goal, 1f, false);
         t.withRotateTricks = 2;
 
     }
@@ -247,14 +246,14 @@ public class Maze2Sage : Sage
             // Each turner is named after its cell2 index.
             GameObject go = AddToWork("mazeTurners", maze2skin.turnerPoint, "turn" + mtu.cell2.Index, localPos);
             Turner tur = go.GetComponentInChildren<Turner>();
-            tur.SetTunrerData(mtu);
+            tur.SetTurnerData(mtu);
         }
     }
     public void CreateWalls(string parentName) {
         float L = mazeSkin.mazeParams.corridorSize / 2;
         Vector3 deltaX = new Vector3(L, 0, 0);
         Vector3 deltaY = new Vector3(0, L, 0);
-        Vector3 extentsH = new Vector3((mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize), mazeSkin.mazeParams.wallSize, 1);
+        Vector3 extentsH = new Vector3(mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize, mazeSkin.mazeParams.wallSize, 1);
         Vector3 extentsV = new Vector3(mazeSkin.mazeParams.wallSize, (mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize), 1);
 		foreach (MazeCell cell in grid.CellArray)
         {

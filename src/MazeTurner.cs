@@ -124,19 +124,18 @@ public class MazeTurner
 			bool isV = !c1wd && !c0wd && c0wl && c3wl;
 
 			
-			bool c0x = cell0.IsWallUp() || cell1.IsWallUp() || (cell0.up!=null && cell0.up.IsWallLeft());//up
-			bool c3x = cell2.IsWallDown() || cell3.IsWallDown() || ( cell3.down!=null && cell3.down.IsWallLeft() );//down
-			bool c1x = cell0.IsWallRight() || cell3.IsWallRight() || (cell0.right!=null && cell0.right.IsWallDown());//right
-			bool c2x = cell1.IsWallLeft() || cell2.IsWallLeft() || (cell1.left!=null && cell1.left.IsWallDown());//left
-			bool bonus = c0x && c3x && c2x && c1x;
+			bool wallUp = cell0.IsWallUp() || cell1.IsWallUp() || (cell0.up!=null && cell0.up.IsWallLeft());
+			bool wallDown = cell2.IsWallDown() || cell3.IsWallDown() || ( cell3.down!=null && cell3.down.IsWallLeft() );
+			bool wallRight = cell0.IsWallRight() || cell3.IsWallRight() || (cell0.right!=null && cell0.right.IsWallDown());
+			bool wallLeft = cell1.IsWallLeft() || cell2.IsWallLeft() || (cell1.left!=null && cell1.left.IsWallDown());
+			bool dotsOk = wallUp && wallDown && wallLeft && wallRight;
 
-			if(!bonus) {
+			if(!dotsOk) {
 				isH = false;
 				isV = false;
 			}
 
-			bool isTurner = isH || isV;
-			return isTurner;
+			return isH || isV;
 		}
 
 		/// <summary>
@@ -145,13 +144,11 @@ public class MazeTurner
 		/// </summary>
 		public bool DotsStillOk () {
 
-			bool c0x = cell0.IsWallUp() || cell1.IsWallUp() || (cell0.up!=null && cell0.up.IsWallLeft());//up
-			bool c3x = cell2.IsWallDown() || cell3.IsWallDown() || ( cell3.down!=null && cell3.down.IsWallLeft() );//down
-			bool c1x = cell0.IsWallRight() || cell3.IsWallRight() || (cell0.right!=null && cell0.right.IsWallDown());//right
-			bool c2x = cell1.IsWallLeft() || cell2.IsWallLeft() || (cell1.left!=null && cell1.left.IsWallDown());//left
-			bool bonus = c0x && c3x && c2x && c1x;
-
-			return bonus;
+			bool wallUp = cell0.IsWallUp() || cell1.IsWallUp() || (cell0.up!=null && cell0.up.IsWallLeft());
+			bool wallDown = cell2.IsWallDown() || cell3.IsWallDown() || ( cell3.down!=null && cell3.down.IsWallLeft() );
+			bool wallRight = cell0.IsWallRight() || cell3.IsWallRight() || (cell0.right!=null && cell0.right.IsWallDown());
+			bool wallLeft = cell1.IsWallLeft() || cell2.IsWallLeft() || (cell1.left!=null && cell1.left.IsWallDown());
+			return wallUp && wallDown && wallLeft && wallRight;
 		}
 
 		public bool IsVertical()

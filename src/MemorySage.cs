@@ -132,7 +132,7 @@ public class MemorySage : Sage {
 		coveredCount = 0;
 		SetWorkAreaYPositionBasedIfBannerExists();
 		Vector2 rowCol = RowCol(level);
-		Sprite composedNumberSprite = null;
+		Sprite pairSprite = null;
 
 		IList<MemoryToy> toys = new List<MemoryToy>();
 		IList<MemoryCover> covers = new List<MemoryCover>();
@@ -148,18 +148,17 @@ public class MemorySage : Sage {
 			{
 				counter++;
 				if (counter % 2 == 0) {
-					composedNumberSprite = this.toyEmitter.sprites.Random();
+					pairSprite = this.toyEmitter.sprites.Random();
 				}
 				var toyGo = this.toyEmitter.GetOne().gameObject;
 				TableLayoutManager.SetPosition_Deprecated(toyGo, col, row, (int) rowCol.x, (int) rowCol.y , 120);
 				var toy = toyGo.GetComponent(typeof(MemoryToy)) as MemoryToy;
 				toy.Clear();
 				toys.Add(toy);
-				toy.pictureName = composedNumberSprite.name;
-				toy.GetComponent<SpriteRenderer>().sprite = composedNumberSprite;
+				toy.pictureName = pairSprite.name;
+				toy.GetComponent<SpriteRenderer>().sprite = pairSprite;
 
-				var coverEmittedGo = coversEmitter.GetOne();
-				var coverGo = coverEmittedGo.gameObject;
+				var coverGo = coversEmitter.GetOne().gameObject;
 				var cover = coverGo.GetComponent(typeof(MemoryCover)) as MemoryCover;
 				Go.SetCollidorEnable(coverGo, true);
 				pileOfCovers.Add(coverGo);

@@ -80,14 +80,14 @@ public class Preferences
 
     public static bool GetBool(string key) {
         // Any non-zero value counts as true.
-        return (GetInt(key) == 0) ? false : true; 
+        return GetInt(key) != 0; 
     }
 
     public static bool GetBool(string key, bool defaultValue)
     {
         if (Preferences.HasKey(key))
         {
-            return (GetInt(key) == 0) ? false : true;
+            return GetInt(key) != 0;
         }
         SetBool(key, defaultValue);
         return defaultValue;

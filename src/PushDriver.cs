@@ -47,7 +47,7 @@ public class PushDriver : Autopilot, ITouchReceiver
         currentDir = dir;
         currentDestination = aligned + currentDir * corridorSize;
 
-        if (MoveCollide(aligned + transform.parent.position, dir) == true)
+        if (MoveCollide(aligned + transform.parent.position, dir))
             return false;
 
         //avoid no-move moves

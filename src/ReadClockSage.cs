@@ -63,19 +63,19 @@ public class ReadClockSage : Sage {
 
 		// For example, 13:45 gives 49500 seconds and the digits 1, 3, 4, 5. The tens box is shown
 		// only for 10 hours or more.
-		int hourss = (int) Mathf.Floor(timeForLevel / 3600f);
+		int hours = (int) Mathf.Floor(timeForLevel / 3600f);
 
-		if (hourss >= 10)
+		if (hours >= 10)
 		{
 			answerBox0.gameObject.SetActive(true);
-			answerBox0.SetQuestion(hourss / 10);
+			answerBox0.SetQuestion(hours / 10);
 		}
 		else
 		{
 			answerBox0.gameObject.SetActive(false);
 		}
 
-		answerBox1.SetQuestion(hourss % 10);
+		answerBox1.SetQuestion(hours % 10);
 		int minutes = (int) Mathf.Floor((timeForLevel % 3600f) / 60f);
 		answerBox2.SetQuestion(minutes / 10);
 		answerBox3.SetQuestion(minutes % 10 );		

@@ -30,18 +30,18 @@ public class SageAdd : Sage
 	
 	public override void OnDuplicate(GameObject original, Touchable touchable)
 	{
-		Answer a = touchable.GetComponent<Answer>();
-		if (a!=null)
+		Answer answer = touchable.GetComponent<Answer>();
+		if (answer!=null)
 		{
-			a.SetAsJustDuplicated();
+			answer.SetAsJustDuplicated();
 		}
 	}
 	
 	
 	public override void OnTouchUp (Swip swip)
 	{
-		Answer avt = swip.touchable.GetComponent<Answer>();
-		if (avt != null) avt.OnEndDrag(swip);
+		Answer answer = swip.touchable.GetComponent<Answer>();
+		if (answer != null) answer.OnEndDrag(swip);
 	}
 	
 	
@@ -125,9 +125,9 @@ public class SageAdd : Sage
 		int max = GetMax (level);
 		if (max > 10)	c55.a =  Randomizer.OneInt(10, max);
 		else			c55.a =  Randomizer.OneInt(max-2, max);
-		IList<int> _ = Randomizer.Random (2, 0, c55.a, 0);
-		c55.b = _ [0];
-		c55.c = _ [1];
+		IList<int> numbers = Randomizer.Random (2, 0, c55.a, 0);
+		c55.b = numbers [0];
+		c55.c = numbers [1];
 		c55.d = Randomizer.OneInt (0, Mathf.Min (c55.b, c55.c));
 
 		c55.ab = c55.a - c55.b;
@@ -141,11 +141,11 @@ public class SageAdd : Sage
 	public static void FillParametersDodawanie(int level, Cross55 c55)
 	{
 		int max = GetMax(level);
-		IList<int> _ = Randomizer.Random(4, 0, max, 2);
-		c55.a = _[0] * mnoznik (level);
-		c55.b = _[1] * mnoznik (level);
-		c55.c = _[2] * mnoznik (level);
-		c55.d = _[3] * mnoznik (level);
+		IList<int> numbers = Randomizer.Random(4, 0, max, 2);
+		c55.a = numbers[0] * mnoznik (level);
+		c55.b = numbers[1] * mnoznik (level);
+		c55.c = numbers[2] * mnoznik (level);
+		c55.d = numbers[3] * mnoznik (level);
 
 		c55.ab = c55.a + c55.b;
 		c55.cd = c55.c + c55.d;

@@ -20,20 +20,19 @@ public class TestView : MonoBehaviour
 	/// </summary>
 	public void Validate()
 	{
-		Component[] _a = GetComponentsInChildren<TextMesh>(true);
-		foreach (Component _ in _a)
+		foreach (TextMesh textMesh in GetComponentsInChildren<TextMesh>(true))
 		{
-			if (_.name.Equals("name") ) (_ as TextMesh).text = this.test.name;
-			if (_.name.Equals("scoreLast") ) (_ as TextMesh).text = Localizator.translate ("#last")+": " + this.test.lastResult;
-			if (_.name.Equals("scoreBest") ) (_ as TextMesh).text = Localizator.translate ("#best")+": " + this.test.bestResult;
-			if (_.name.Equals("fullVersionLabel") ) 
+			if (textMesh.name.Equals("name") ) textMesh.text = this.test.name;
+			if (textMesh.name.Equals("scoreLast") ) textMesh.text = Localizator.translate ("#last")+": " + this.test.lastResult;
+			if (textMesh.name.Equals("scoreBest") ) textMesh.text = Localizator.translate ("#best")+": " + this.test.bestResult;
+			if (textMesh.name.Equals("fullVersionLabel") ) 
 			{
 				// "Soon" takes precedence over the full-version lock label.
 				if (this.test.Soon())
-					(_ as TextMesh).text = "very soon" ;
+					textMesh.text = "very soon" ;
 				else if (this.test.FullVersionOnly())
-					(_ as TextMesh).text = Localizator.translate ("#fullVersion") ;
-				else (_ as TextMesh).text = string.Empty;
+					textMesh.text = Localizator.translate ("#fullVersion") ;
+				else textMesh.text = string.Empty;
 			}
 		}
 	}

@@ -93,7 +93,6 @@ public class TileLevel
     }
 
     public void Clear() {
-        cells = null;
         // Each cell starts empty and unpartitioned; Clear must run before units are added, or Cell
         // would index a null array.
         cells = new TileCell[maxX + 1, maxY + 1];
@@ -127,8 +126,8 @@ public class TileLevel
 
     public static Vector3 GetLocalPosition (Vector3 address, float z)
     {
-        float x =  ((address.x * RiddlerSage.step) + RiddlerSage.halfStep);
-        float y = ((address.y * RiddlerSage.step) + RiddlerSage.halfStep);
+        float x = address.x * RiddlerSage.step + RiddlerSage.halfStep;
+        float y = address.y * RiddlerSage.step + RiddlerSage.halfStep;
         return new Vector3(x, y, z);
     }
 

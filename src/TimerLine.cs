@@ -8,7 +8,7 @@ public class TimerLine : MonoBehaviour
     public bool horizontal;
 
     private Vector3 initialLocalScale;
-    private int i;
+    private int frameCount;
 
     private void Awake()
     {
@@ -19,14 +19,13 @@ public class TimerLine : MonoBehaviour
     void Start()
     {
         initialLocalScale = transform.localScale;
-        transform.localScale = initialLocalScale;
     }
 
     void Update()
     {
         // Skips one frame in twenty, including the first, so the first resize happens on the
         // second frame.
-        if (i++ % 20 == 0) return;
+        if (frameCount++ % 20 == 0) return;
 
         float currentRatio = App.app.timer.currentRatio();
         if (horizontal)

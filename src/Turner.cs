@@ -10,7 +10,7 @@ public class Turner : MonoBehaviour {
     /// <summary>
     /// The scale is chosen once from the orientation. Later 90-degree rotations don't change it.
     /// </summary>
-    public void SetTunrerData(MazeTurner turnerData)
+    public void SetTurnerData(MazeTurner turnerData)
     {
 		this.turnerData = turnerData;
 		if (turnerData.isHorizontal) {

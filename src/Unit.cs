@@ -16,10 +16,10 @@ public class Unit : MonoBehaviour
     /// </summary>
     public virtual void Validate()
     {
-        float s = type == Type.Partition ? RiddlerSage.halfStep : RiddlerSage.step;
-        float o = type == Type.Partition ? 0 : RiddlerSage.halfStep;
-        Vector3 p = transform.localPosition;
-        transform.localPosition = new Vector3(Mathf.Round((p.x - o) / s) * s + o, Mathf.Round((p.y - o) / s) * s + o, p.z);
+        float step = type == Type.Partition ? RiddlerSage.halfStep : RiddlerSage.step;
+        float offset = type == Type.Partition ? 0 : RiddlerSage.halfStep;
+        Vector3 pos = transform.localPosition;
+        transform.localPosition = new Vector3(Mathf.Round((pos.x - offset) / step) * step + offset, Mathf.Round((pos.y - offset) / step) * step + offset, pos.z);
     }
 
     // Unity's editor message: the unit is validated whenever it is loaded or edited in the editor.

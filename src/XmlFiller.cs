@@ -12,14 +12,14 @@ public class XmlFiller
 		XMLNode rootNodeFromXml = XmlWmTool.GetXmlNode(rootTestSetId);
 		XMLNode testSetNodeFromFirstRootNode = rootNodeFromXml.GetNode("lms.TestSet>0");
 		
-		return ts(null, testSetNodeFromFirstRootNode);
+		return testSet(null, testSetNodeFromFirstRootNode);
 	}
 
 	/// <summary>
 	/// Builds the subsets recursively, depth-first; missing subsets or tests lists leave the lists
 	/// empty.
 	/// </summary>
-	private static TestSet ts(TestSet parent, XMLNode testSetNode)
+	private static TestSet testSet(TestSet parent, XMLNode testSetNode)
 	{
 		TestSet ts = new TestSet();
 		ts.id = testSetNode.GetValue("@id");
@@ -29,7 +29,7 @@ public class XmlFiller
 		XMLNodeList subsetsList = testSetNode.GetNodeList("subsets>0>lms.TestSet");
 		if (subsetsList!=null)
 		{
-			foreach(XMLNode subsetNode in subsetsList)	ts.subsets.Add(XmlFiller.ts(ts,subsetNode));
+			foreach(XMLNode subsetNode in subsetsList)	ts.subsets.Add(XmlFiller.testSet(ts,subsetNode));
 		}
 		XMLNodeList testsList = testSetNode.GetNodeList("tests>0>lms.Test");
 		if (testsList!=null)
@@ -102,8 +102,7 @@ public class XmlFiller
 	
 	static XMLNode GetTestXmlNode(string testId)
 	{
-		XMLNode rootNodeFromXml = XmlWmTool.GetXmlNode("tests/"+testId);
-		return rootNodeFromXml;
+		return XmlWmTool.GetXmlNode("tests/"+testId);
 	}
 
 	/// <summary>

@@ -53,10 +53,8 @@ namespace lms
             // Child renderers and texts are looked up by the names "background", "toy1", "toy2",
             // "text1" and "text2". A child missing one of these names leaves that field unchanged.
             touchable = GetComponent<Touchable>();
-            Component[] renderers = GetComponentsInChildren<SpriteRenderer>(true);
-            foreach(Component r in renderers)
+            foreach(SpriteRenderer sr in GetComponentsInChildren<SpriteRenderer>(true))
             {
-                SpriteRenderer sr = r as SpriteRenderer;
                 if(sr.name == "background")
                     background = sr;
                 else
@@ -66,10 +64,8 @@ namespace lms
                 if(sr.name == "toy2")
                     toy2 = sr;
             }
-            Component[] texts = GetComponentsInChildren<TextMesh>(true);
-            foreach(Component t in texts)
+            foreach(TextMesh tm in GetComponentsInChildren<TextMesh>(true))
             {
-                TextMesh tm = t as TextMesh;
                 if(tm.name == "text1")
                     text1 = tm;
                 else
@@ -136,7 +132,6 @@ namespace lms
                 text1.characterSize = mediumCharacterSize;
                 Go.SetActive(text2.gameObject, false);
                 Go.SetLocalXY(text1.gameObject, 0, 0);
-                text1.characterSize = mediumCharacterSize;
             }
             if (answer.question.test.IsVisualType("toy-2"))
             {
@@ -155,7 +150,7 @@ namespace lms
             }
             if (answer.question.test.IsVisualType("toy-1") )
             {
-                text1.characterSize = 7;
+                text1.characterSize = mediumCharacterSize;
                 Go.SetActive(toy1.gameObject, true);
                 Go.SetActive(toy2.gameObject, false);
                 Go.SetActive(text1.gameObject, true);
@@ -191,17 +186,17 @@ namespace lms
             // a MathForKidsSage.
             if (answerState == Answer.State.empty )
             {
-                return ((MathForKidsSage)(App.app.sage)).skin.answerUntouched;
+                return ((MathForKidsSage)App.app.sage).skin.answerUntouched;
             }
             if(answerState == Answer.State.untouched )
             {
-                return ((MathForKidsSage)(App.app.sage)).skin.answerUntouched;
+                return ((MathForKidsSage)App.app.sage).skin.answerUntouched;
             }
             if(answerState == Answer.State.correct )
             {
-                return ((MathForKidsSage)(App.app.sage)).skin.answerCorrect;
+                return ((MathForKidsSage)App.app.sage).skin.answerCorrect;
             }
-            return ((MathForKidsSage)(App.app.sage)).skin.answerIncorrect;
+            return ((MathForKidsSage)App.app.sage).skin.answerIncorrect;
             
         }
     }

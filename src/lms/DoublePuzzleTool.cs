@@ -104,12 +104,12 @@ namespace lms
 		/// </summary>
 		public static void ThrowInCuttetToy(QuestionView questionView) {
 			MathForKidsSage s = MathForKidsSage.GetSage();
-			EmittedGo toy3 = s.toyViewsEmitter.GetOne();
-			toy3.GetComponent<SpriteRenderer>().sprite = questionView.question.toysData[0].toy;
-			Go.SetParentAtZero(toy3.gameObject, "questionContent");
-			toy3.transform.localScale *= 3;
-			Fxy.ThrowIn(toy3.gameObject);
-			questionView.toysViews.Add(toy3); 
+			EmittedGo toy = s.toyViewsEmitter.GetOne();
+			toy.GetComponent<SpriteRenderer>().sprite = questionView.question.toysData[0].toy;
+			Go.SetParentAtZero(toy.gameObject, "questionContent");
+			toy.transform.localScale *= 3;
+			Fxy.ThrowIn(toy.gameObject);
+			questionView.toysViews.Add(toy); 
 		}
 	}
 }

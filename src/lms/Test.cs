@@ -42,8 +42,8 @@ namespace lms
 			jointTestsIds = new List<string>();
 			readed = false;
 			this.id = id;
-			bestResult = Preferences.GetFloat((bestKey()), 0);
-			lastResult = Preferences.GetFloat("lms.test."+id+"lastResult", 0);
+			bestResult = Preferences.GetFloat(bestKey(), 0);
+			lastResult = Preferences.GetFloat(lastKey(), 0);
 		}
 
 		public static string questionMark = "questionMark";
@@ -77,10 +77,10 @@ namespace lms
 			if (bestResult<p)
 			{
 				bestResult = p;
-				Preferences.SetFloat((bestKey()), bestResult);
+				Preferences.SetFloat(bestKey(), bestResult);
 			}
 			lastResult = p;
-			Preferences.SetFloat((lastKey ()), lastResult);
+			Preferences.SetFloat(lastKey (), lastResult);
 		}
 		
 		/// <summary>
