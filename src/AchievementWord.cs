@@ -40,9 +40,6 @@ public class AchievementWord {
   /// Matches by character, so one collected letter uncovers every place it occurs in the word.
   /// </summary>
   public bool isUncovered(int index) {
-    if (uncovered.Contains(word[index].ToString()))
-      return true;
-    else
-      return false;
+    return uncovered.Contains(word[index].ToString());
   }
 }

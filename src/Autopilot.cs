@@ -23,7 +23,7 @@ public class Autopilot : MonoBehaviour {
             if (tweeny == null) {
                 // Created only once, on the first step with a target; later steps reuse the same
                 // tweener, so the callback and the state masks set here stay in place.
-                tweeny = Fxy.MoveInMaze2(gameObject, currentDestination, MyFunction, vTime);
+                tweeny = Fxy.MoveInMaze2(gameObject, currentDestination, OnArrival, vTime);
                 tweeny.appStatus = App.State.All;
                 tweeny.coreStatus = Game.State.All;
             }
@@ -39,7 +39,7 @@ public class Autopilot : MonoBehaviour {
     /// Arrival callback: with repeating on, every arrival starts the next step, so movement goes on
     /// until SetNextMove returns false.
     /// </summary>
-    public void MyFunction(Tweeny tweeny) {
+    public void OnArrival(Tweeny tweeny) {
         if (isAutoRepeat) {
             PushToNext();
         } else {

@@ -51,29 +51,29 @@ public class MetaBlock {
         }
         Emitter em = GameObject.Find("PreviewBlockEmitter").GetComponent<Emitter> ();
         BlocksSage bs = App.app.sage as BlocksSage;
-        Block go = em.GetOne ().GetComponent<Block> ();
-        go.previewToDo = buildingAlso;
-        go.kind = meta.kind;
-        go.color = meta.color;
-        go.isHint = meta.isHint;
-        Go.SetParent (go, parentName);
+        Block preview = em.GetOne ().GetComponent<Block> ();
+        preview.previewToDo = buildingAlso;
+        preview.kind = meta.kind;
+        preview.color = meta.color;
+        preview.isHint = meta.isHint;
+        Go.SetParent (preview, parentName);
         // Kind and colour must be set first, because Validate takes both material and scale from
         // them.
-        go.Validate ();
-        go.transform.localPosition = meta.localPosition;
+        preview.Validate ();
+        preview.transform.localPosition = meta.localPosition;
 
-        if (buildingAlso && go.isHint) {
+        if (buildingAlso && preview.isHint) {
             BlocksSage.howMuch--;
-            go.previewToDo = false;
+            preview.previewToDo = false;
 
-            GameObject go2 = Object.Instantiate (bs.skin.droppedBlockPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-            Block block = go2.GetComponent<Block> ();
+            GameObject droppedGo = Object.Instantiate (bs.skin.droppedBlockPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            Block block = droppedGo.GetComponent<Block> ();
             block.kind = meta.kind;
             block.color = meta.color;
-            block.isHint = go.isHint;
+            block.isHint = preview.isHint;
             block.state = Block.State.dropped;
             block.GetComponent<SageGo> ().liveLevel = SageGo.LiveLevel.Round;
-            Go.SetParentAtZero (go2, "buildingBox");
+            Go.SetParentAtZero (droppedGo, "buildingBox");
             // Preview blocks are drawn at half scale, so doubling the position keeps the same
             // spacing at full size.
             block.transform.localPosition = meta.localPosition * 2;
@@ -136,7 +136,7 @@ public class Block : MonoBehaviour
 		touchable = GetComponent<Touchable>();
 	}
 
-	public float HalfWidt() {
+	public float HalfWidth() {
 		return BlockWidth() * unitBlockWidth / 2;
 	}
 	

@@ -46,7 +46,7 @@ public class Emitter : MonoBehaviour
 
     public bool watchHero;
 
-    private int i;
+    private int nameCounter;
 
     public string eventOnBackAll;
 
@@ -98,7 +98,7 @@ public class Emitter : MonoBehaviour
             // Tries up to 10001 positions for one that is safe for the hero, then uses the last
             // one anyway.
             int retry = 0;
-            while (!((((HungryBallSage)App.app.sage)).hero.IsSafeForHero(r)))
+            while (!((HungryBallSage)App.app.sage).hero.IsSafeForHero(r))
             {
                 retry++;
                 r = new Vector3(UnityEngine.Random.Range(-w, w), UnityEngine.Random.Range(-h, h), prefab.transform.position.z);
@@ -122,8 +122,8 @@ public class Emitter : MonoBehaviour
         {
             // A rate of 0 removes the minimum gap, so it can emit every frame once the start delay
             // has passed.
-            float lastFreqSeconds = rate == 0 ? 0 : 1f / rate;
-            if (lastFreqSeconds <= this.lastEmitDeltaTime)
+            float minIntervalSeconds = rate == 0 ? 0 : 1f / rate;
+            if (minIntervalSeconds <= this.lastEmitDeltaTime)
             {
                 EmitOne(RandomInArea(maxRandomPosition.x, maxRandomPosition.y), Color.white);
             }
@@ -242,7 +242,7 @@ public class Emitter : MonoBehaviour
     {
         // The counter suffix gives each instance a unique name.
         GameObject o = Go.InstantiateFromPrefab(prefab, parentName);
-        o.name = prefab.name + (i++).ToString();
+        o.name = prefab.name + (nameCounter++).ToString();
 
         EmittedGo p = o.GetComponent<EmittedGo>();
         // SetEmitter only runs when the component is added here; a prefab that already has
@@ -320,7 +320,7 @@ public class Emitter : MonoBehaviour
     /// </summary>
     internal static Emitter NewSageEmitter(GameObject prefab, int pooledCount)
     {
-        GameObject go =  (Go.InstantiateFromPrefab(prefab, "emitters"));
+        GameObject go = Go.InstantiateFromPrefab(prefab, "emitters");
         Emitter emitter = go.GetComponent<Emitter>();
         SageGo.MarkAsSageGo(go, SageGo.LiveLevel.Sage);
         emitter.PreparePool(pooledCount);

@@ -9,7 +9,7 @@ public class FxGhost : MonoBehaviour
     public float pulseThreshold = 2;
 
     public float remainingTime;
-    private float alpha;
+    private float phase;
 
     /// <summary>
     /// Ghost mode dims the object for ghostTime seconds; turning it off restores full opacity.
@@ -50,9 +50,9 @@ public class FxGhost : MonoBehaviour
         // During the last pulseThreshold seconds, alpha flickers between 0.2 and 0.7.
         if (remainingTime < pulseThreshold) 
         {
-           alpha += Time.deltaTime * timeAccelerator;
-           float validAplha = (Mathf.Abs(Mathf.Cos((alpha))) * 0.5f) + 0.2f;
-           Go.SetAlpha(gameObject, validAplha);
+           phase += Time.deltaTime * timeAccelerator;
+           float flickerAlpha = Mathf.Abs(Mathf.Cos(phase)) * 0.5f + 0.2f;
+           Go.SetAlpha(gameObject, flickerAlpha);
         }
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class FxRotator : MonoBehaviour
 {
     public Vector3 velocity; // 60 stands for radiants/seconds, aka hz, aka fps, degree per seconds
-    private Vector3 hertz;
+    private Vector3 eulerAngles;
     private float angle;
 
     // Use this for initialization
@@ -19,8 +19,8 @@ public class FxRotator : MonoBehaviour
     {
         // Accumulated Euler angles grow without bound, at velocity degrees per second on each
         // axis.
-        hertz += Time.deltaTime * velocity;
+        eulerAngles += Time.deltaTime * velocity;
 
-        gameObject.transform.rotation = Quaternion.Euler(hertz);
+        gameObject.transform.rotation = Quaternion.Euler(eulerAngles);
     }
 }

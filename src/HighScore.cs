@@ -24,18 +24,18 @@ public class HiScore
 	}
 	
 	void LoadFromPersistent (){
-        string suffix = "hiScore3" + ord.ToString();
-        points = Preferences.GetInt(suffix + ".points", 0);
+        string keyPrefix = "hiScore3" + ord.ToString();
+        points = Preferences.GetInt(keyPrefix + ".points", 0);
         // An empty slot reads as 0 points, level 1 and an empty name.
-        level = Preferences.GetInt(suffix + ".level", 1);
-        playerName = Preferences.GetString(suffix + ".playerName", string.Empty);
+        level = Preferences.GetInt(keyPrefix + ".level", 1);
+        playerName = Preferences.GetString(keyPrefix + ".playerName", string.Empty);
 	}
 	
 	public void SaveToPersistent (){
-		string suffix = "hiScore3" + ord.ToString();
-		Preferences.SetInt(suffix + ".points", points);
-		Preferences.SetInt(suffix  + ".level", level);
-		Preferences.SetString(suffix  + ".playerName", playerName);
+		string keyPrefix = "hiScore3" + ord.ToString();
+		Preferences.SetInt(keyPrefix + ".points", points);
+		Preferences.SetInt(keyPrefix  + ".level", level);
+		Preferences.SetString(keyPrefix  + ".playerName", playerName);
 	}
 }
 

@@ -34,7 +34,7 @@ public class HungryBallSage : Sage
 		sageEmitters.food.ensureReloadSprites ();
 
 		// Needs boxes[0], so CreateSageGameObjects must have run before this.
-		OnDrawGizmos2();
+		AddHeroAndWalls();
         
 		// For example, level 3 needs 10 food before the end point appears.
 		diamondsToEndPointEmit = 4 + level * 2;
@@ -99,7 +99,7 @@ public class HungryBallSage : Sage
 	}
 
 	
-	void OnDrawGizmos2 ()
+	void AddHeroAndWalls ()
 	{
 		
 		float heroStartYSlack = 18;

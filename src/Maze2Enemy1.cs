@@ -60,8 +60,7 @@ public class Maze2Enemy1 : MonoBehaviour
         if (App.app.sage.LevelOrd() == 2) { sleepingTime = 4f; }
         if (App.app.sage.LevelOrd() == 3) { sleepingTime = 3f; }
 
-        var res = sleepingTime * enemyOrdForDelay;
-        return res;
+        return sleepingTime * enemyOrdForDelay;
     }
 
     /// <summary>
@@ -119,10 +118,7 @@ public class Maze2Enemy1 : MonoBehaviour
         if (levelOrd <= 10f)
             return 1;
 
-        var ratio = 1f;
-        var cyc = (levelOrd - 1) / 20;
-        ratio = 1f + cyc;
-        return ratio;
+        return 1f + (levelOrd - 1) / 20;
     }
 
     /// <summary>
@@ -191,11 +187,9 @@ public class Maze2Enemy1 : MonoBehaviour
 
         // Stamps the visit time so Oldest steers later enemies away from this cell.
         cell.enemyTime = Time.time;
-        if (cell == null)
-            return;
 
         if (tweeny == null)
-            tweeny = Fxy.MoveInMaze(gameObject, cell.cellPos(), MyFunction, oneCellSpeed);
+            tweeny = Fxy.MoveInMaze(gameObject, cell.cellPos(), OnArrival, oneCellSpeed);
 
         inCage = false;
         // Direction is taken before SetNextCell, while currentCell is still the cell being left.
@@ -213,7 +207,7 @@ public class Maze2Enemy1 : MonoBehaviour
     /// Tween-finished callback that keeps the enemy walking in its current direction until no next
     /// cell exists.
     /// </summary>
-    public void MyFunction(Tweeny tweeny)
+    public void OnArrival(Tweeny tweeny)
     {
         if (inCage)
         {

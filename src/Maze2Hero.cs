@@ -10,15 +10,15 @@ public class Maze2Hero : MonoBehaviour
   /// Puts this hero into play at the bottom-middle cell and turns on touch and the collider that
   /// its waiting copy had off.
   /// </summary>
-  public void Go2() {
+  public void EnterPlay() {
         Maze2Sage sage = App.app.sage as Maze2Sage;
         sage.currentHero = this;
     MazeDriverB driver=GetComponent<MazeDriverB>();
-		driver.grid=(App.app.sage as Maze2Sage).grid;
-		driver.currentCell=(App.app.sage as Maze2Sage).grid.MiddleDownCell();
+		driver.grid=sage.grid;
+		driver.currentCell=sage.grid.MiddleDownCell();
 		gameObject.transform.parent=GameObject.Find("actors").transform;
     transform.localPosition=driver.currentCell.cellPos();
-        Go.SetLocalZ(gameObject, (App.app.sage as Maze2Sage).maze2skin.hero.transform.position.z);
+        Go.SetLocalZ(gameObject, sage.maze2skin.hero.transform.position.z);
     
 		
 		// Stops any tween left from the hero's time in the lives row.

@@ -42,7 +42,7 @@ public class Maze2HeroStarter : Starter
   }
 
   /// <summary>
-  /// Makes a waiting hero shown in the lives row, with touch and collider off until Go2 is called.
+  /// Makes a waiting hero shown in the lives row, with touch and collider off until EnterPlay is called.
   /// </summary>
   public GameObject GetNewHero(int ord) {
         Vector3 local=LocalPosForHero(ord);
@@ -90,7 +90,7 @@ public class Maze2HeroStarter : Starter
        sage.GameOver();
         return;
       }
-      nextHero.Go2();
+      nextHero.EnterPlay();
     }
 
   /// <summary>

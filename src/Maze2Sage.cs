@@ -250,11 +250,11 @@ public class Maze2Sage : Sage
         }
     }
     public void CreateWalls(string parentName) {
-        float L = mazeSkin.mazeParams.corridorSize / 2;
-        Vector3 deltaX = new Vector3(L, 0, 0);
-        Vector3 deltaY = new Vector3(0, L, 0);
+        float halfCorridor = mazeSkin.mazeParams.corridorSize / 2;
+        Vector3 deltaX = new Vector3(halfCorridor, 0, 0);
+        Vector3 deltaY = new Vector3(0, halfCorridor, 0);
         Vector3 extentsH = new Vector3(mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize, mazeSkin.mazeParams.wallSize, 1);
-        Vector3 extentsV = new Vector3(mazeSkin.mazeParams.wallSize, (mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize), 1);
+        Vector3 extentsV = new Vector3(mazeSkin.mazeParams.wallSize, mazeSkin.mazeParams.corridorSize + mazeSkin.mazeParams.wallSize, 1);
 		foreach (MazeCell cell in grid.CellArray)
         {
             Vector3 pos = cell.cellPos();

@@ -119,7 +119,7 @@ public class MazeGenerator {
 		// Scales distances to 0..1 for colouring. For example, a cell at distance 6 with a maximum
 		// of 24 gets 0.25.
 		foreach( MazeCell mazeCell in grid.CellArray) {
-			mazeCell.NormalizedDistance = ((float)mazeCell.CrawlDistance) / ((float) grid.maxCrawlDistance);
+			mazeCell.NormalizedDistance = (float)mazeCell.CrawlDistance / grid.maxCrawlDistance;
 		}
 
 		return grid;

@@ -106,7 +106,7 @@ public class MazeGrid
     {
         foreach (MazeCell cell in freeCells)
         {
-            if (cell.IsDeadEnd || deadOnly == false)
+            if (cell.IsDeadEnd || !deadOnly)
             {
                 return cell;
             }
@@ -127,11 +127,9 @@ public class MazeGrid
         // Snaps the offset position to the 60-unit corridor grid before it is divided into cell
         // indices.
         var aligned = Autoalignment.Aligned(pos + halfOfMaze(), 60, isUneven, 60, isUnevenY);
-        Vector3 cpos = aligned;
-        int xx = (int)(cpos.x / corridorSize);
-        int yy = (int)(cpos.y / corridorSize);
-        MazeCell next = GetCellAt(xx, yy);
-        return next;
+        int col = (int)(aligned.x / corridorSize);
+        int row = (int)(aligned.y / corridorSize);
+        return GetCellAt(col, row);
     }
 
     public int Cols

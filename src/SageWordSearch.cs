@@ -52,12 +52,12 @@ public class SageWordSearch : Sage
         pTomato.SetAsLabel();
         Go.SetColor(pTomato.gameObject, App.app.sage.sageColors.answerPredefined);
 
-        Piece piece2 =
+        Piece pCarrot =
         Piece.CreateOnePatternAnswer(SageGo.LiveLevel.Round, Answer.ansersAreaGoName, 1, "carrot", 1, 2, 600f, 100f, 0f);
 
 
-        piece2.SetAsLabel();
-        Go.SetColor(piece2.gameObject, App.app.sage.sageColors.answerPredefined);
+        pCarrot.SetAsLabel();
+        Go.SetColor(pCarrot.gameObject, App.app.sage.sageColors.answerPredefined);
 
         int rows = 8;
         int columns = 8;

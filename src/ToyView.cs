@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ToyView : MonoBehaviour
 {
-	public ToyView()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -10,7 +10,7 @@ public class VectorUtil {
 	/// <summary>
 	/// Currently identical to central alignment.
 	/// </summary>
-	public static float GetXForLeftAlignment3333(int i, int count, float gap) {
+	public static float GetXForLeftAlignment(int i, int count, float gap) {
 		return  ( i - count/2f + 0.5f )* gap;
 	}
 	

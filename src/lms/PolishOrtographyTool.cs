@@ -33,18 +33,18 @@ namespace lms
             result.ord = "1";
             result.parent = null;
 
-            Add6TestSets(result, 0, "u-ó", ValuesU);
-            Add6TestSets(result, 1, "ż-rz-sz", ValuesRZ);
-            Add6TestSets(result, 2, "h-ch", ValuesH);
+            AddTestSetOf6Tests(result, 0, "u-ó", ValuesU);
+            AddTestSetOf6Tests(result, 1, "ż-rz-sz", ValuesRZ);
+            AddTestSetOf6Tests(result, 2, "h-ch", ValuesH);
 
             return result;
         }
 
-        private static void Add6TestSets(TestSet parent, int ord, string p, string answerValues)
+        private static void AddTestSetOf6Tests(TestSet parent, int ord, string letters, string answerValues)
         {
             var outSet = new TestSet();
             outSet.id = "noId";
-            outSet.name = p;
+            outSet.name = letters;
             outSet.ord = ord.ToString();
             outSet.parent = parent;
             parent.subsets.Add(outSet);
@@ -54,7 +54,7 @@ namespace lms
                 // Only the first lesson of each group is free; the other five need the full
                 // version.
                 productId = i < 1 ? "free" : "fullVersion";
-                var test = new Test(p + i.ToString());
+                var test = new Test(letters + i.ToString());
                 test.ord = i.ToString();
                 test.testSet = outSet;
                 test.name = "lekcja " + (i+1);
@@ -279,10 +279,10 @@ namespace lms
         /// <summary>
         /// Hides only the first match, e.g. "góra" with "ó" becomes "g?ra".
         /// </summary>
-        private static string ZrobPytanie(string word, string p)
+        private static string ZrobPytanie(string word, string hidden)
         {
-            int i = word.IndexOf(p);
-            return word.Substring(0, i) + "?" + word.Substring(i + p.Length);
+            int i = word.IndexOf(hidden);
+            return word.Substring(0, i) + "?" + word.Substring(i + hidden.Length);
         }
 
         private static lms.Answer Answer(Question question, string content, string points)
@@ -310,8 +310,8 @@ namespace lms
 
         public static void ThrowInCuttetToy(QuestionView questionView)
         {
-            var mns = MathForKidsSage.GetSage();
-            var cuttetGo = mns.toyViewsEmitter.GetOne();
+            var sage = MathForKidsSage.GetSage();
+            var cuttetGo = sage.toyViewsEmitter.GetOne();
             // Uses only the first toy entry, so the question needs at least one.
             cuttetGo.GetComponent<SpriteRenderer>().sprite = questionView.question.toysData[0].toy;
             Go.SetParentAtZero(cuttetGo.gameObject, "questionContent");

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using lms;
 using UnityEngine;
 
 namespace lms
@@ -40,14 +39,11 @@ namespace lms
 		internal void Hide()
 		{
 			GameObject playRightColumn = GameObject.Find("playRightColumn");
-			Component[] a = playRightColumn.GetComponentsInChildren<EmittedGo>(true);
 			// The search includes inactive children, so pooled objects hidden under
 			// playRightColumn are thrown out too.
-			foreach (Component _ in a)
+			foreach (EmittedGo emittedGo in playRightColumn.GetComponentsInChildren<EmittedGo>(true))
 			{
-				EmittedGo _eg = _ as EmittedGo;
-				if (_eg == null) continue;
-				Fxy.ThrowOut(_eg);
+				Fxy.ThrowOut(emittedGo);
 			}
 		}
 		internal void Show(MathForKidsSage sage)
@@ -59,12 +55,12 @@ namespace lms
 		{
 			if (answersViews == null) answersViews = new List<AnswerView>();
 			answersViews.Clear();
-			int num = question.answers.Count;
-			foreach (Answer _a in question.answers)
+			int answersCount = question.answers.Count;
+			foreach (Answer answer in question.answers)
 			{
-				AnswerView _av = AddOneAnswerView(_a, num);
-				Go.SetActive(_av.gameObject, true);
-				Fxy.ThrowIn(_av.gameObject, -delta);
+				AnswerView answerView = AddOneAnswerView(answer, answersCount);
+				Go.SetActive(answerView.gameObject, true);
+				Fxy.ThrowIn(answerView.gameObject, -delta);
 			}
 		}
 		private void ShowQuestionContent()
@@ -82,14 +78,14 @@ namespace lms
 
 		private AnswerView AddOneAnswerView(Answer answer, int answersCount)
 		{
-			GameObject gameObject = MathForKidsSage.GetSage().answersViewsEmitter.GetOne().gameObject;
-			Go.SetParentGameObject(gameObject, "answers");
+			GameObject answerGo = MathForKidsSage.GetSage().answersViewsEmitter.GetOne().gameObject;
+			Go.SetParentGameObject(answerGo, "answers");
 			
-			TableLayoutManager.SetPosition(gameObject, answersViews.Count, 0, answersCount, 1, 165);
-			AnswerView _a = gameObject.GetComponent<AnswerView>();
-			_a.SetAnswer(answer);
-			answersViews.Add(_a);
-			return _a;
+			TableLayoutManager.SetPosition(answerGo, answersViews.Count, 0, answersCount, 1, 165);
+			AnswerView answerView = answerGo.GetComponent<AnswerView>();
+			answerView.SetAnswer(answer);
+			answersViews.Add(answerView);
+			return answerView;
 		}
 
 		
@@ -128,9 +124,9 @@ namespace lms
 			Fxy.ThrowIn(afterView.gameObject);
 		}
 
-		private float GetX(float sum, float a)
+		private float GetX(float totalWidth, float width)
 		{
-			return (a - sum) / 2f;
+			return (width - totalWidth) / 2f;
 		}
 
 		private AnswerView AddQuestionBubble(string text)
