@@ -1,4 +1,4 @@
-// Part 1 of every scene with an App: "app" (App, Game, AudioSource), "appSage" with the game's Sage, "root" with
+// The shell of every scene with an App: "app" (App, Game, AudioSource), "appSage" with the game's Sage, "root" with
 // the counters and their labels, the screens OneScreen moves the camera between, and "backgroundMusic".
 using System.Collections.Generic;
 using UnityEngine;
@@ -71,7 +71,7 @@ public static class AppShell
         Kit.Obj("actors", Play);
         Kit.Obj(Sage.sageStuffGoName, Play);
 
-        GameObject music = Kit.Obj("backgroundMusic", Root);
+        GameObject music = Kit.Obj(AudioManager.BACKGROUND_MUSIC, Root);
         music.AddComponent<AudioSource>();
         app.audioManager = new AudioManager { musicAudioSource = music, fxAudioSource = appGo, musicOn = Kit.Sprite("musicOn"), musicOff = Kit.Sprite("musicOff") };
         Kit.Button("musicSwitch", Settings, -150, 0, "musicSwitch", click);

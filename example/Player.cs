@@ -29,29 +29,29 @@ public static class Player
     /// <summary>Carries out one typed command; false once the player quits.</summary>
     public static bool Do(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0) return true;
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
         try
         {
-            switch (w[0])
+            switch (words[0])
             {
                 case "show": Show(); break;
-                case "tap": Press(Touch(w[1])); Release(); break;
+                case "tap": Press(Touch(words[1])); Release(); break;
                 case "drag":
-                    GameObject go = Touch(w[1]);
-                    Vector3 to = w.Length > 3 ? new Vector3(F(w[2]), F(w[3]), 0) : Target(w[2]).transform.position;
+                    GameObject go = Touch(words[1]);
+                    Vector3 to = words.Length > 3 ? new Vector3(Number(words[2]), Number(words[3]), 0) : Target(words[2]).transform.position;
                     Press(go);
                     Move(go.transform.position, to);
                     Release();
                     break;
                 case "swipe":
-                    GameObject s = Touch(w[1]);
-                    Press(s);
-                    Move(s.transform.position, s.transform.position + Direction(w[2]) * 150);
+                    GameObject swiped = Touch(words[1]);
+                    Press(swiped);
+                    Move(swiped.transform.position, swiped.transform.position + Direction(words[2]) * 150);
                     Release();
                     break;
-                case "key": Host.KeyDown(w[1] == "escape" ? KeyCode.Escape : throw new ArgumentException("key " + w[1])); Run(0.5f); break;
-                case "wait": Run(F(w[1])); break;
+                case "key": Host.KeyDown(words[1] == "escape" ? KeyCode.Escape : throw new ArgumentException("key " + words[1])); Run(0.5f); break;
+                case "wait": Run(Number(words[1])); break;
                 case "quit": return false;
                 default: Host.Print("commands: show, tap, drag, swipe, key escape, wait, quit"); break;
             }
@@ -63,7 +63,7 @@ public static class Player
         return !Host.QuitRequested;
     }
 
-    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     static Vector3 Direction(string dir) => dir switch
     {
@@ -71,15 +71,15 @@ public static class Player
         _ => throw new ArgumentException("direction " + dir)
     };
 
-    static Vector3 Screen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
+    static Vector3 ToScreen(Vector3 world) => Camera.main.WorldToScreenPoint(world);
 
     static bool InView(GameObject go)
     {
-        Vector3 p = Screen(go.transform.position);
-        return p.z > 0 && p.z <= 1000 && p.x >= 0 && p.y >= 0 && p.x <= UnityEngine.Screen.width && p.y <= UnityEngine.Screen.height;
+        Vector3 p = ToScreen(go.transform.position);
+        return p.z > 0 && p.z <= 1000 && p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
     }
 
-    static bool Touchable(GameObject go)
+    static bool IsTouchable(GameObject go)
     {
         Touchable t = go.GetComponent<Touchable>();
         if (t == null || !t.enabled || !(t.isTapable || t.isDragable)) return false;
@@ -93,7 +93,7 @@ public static class Player
 
     /// <summary>The touchable objects in view, each labelled by its name, and name#k where names repeat.</summary>
     public static List<KeyValuePair<string, GameObject>> Touchables() =>
-        Labels(Ordered(UnityEngine.Object.FindObjectsOfType<Touchable>().Select(t => t.gameObject).Where(Touchable)));
+        Labels(Ordered(UnityEngine.Object.FindObjectsOfType<Touchable>().Select(t => t.gameObject).Where(IsTouchable)));
 
     static List<KeyValuePair<string, GameObject>> Labels(IEnumerable<GameObject> gos)
     {
@@ -120,7 +120,7 @@ public static class Player
 
     static void Press(GameObject go)
     {
-        Host.PointerDown(Screen(go.transform.position));
+        Host.PointerDown(ToScreen(go.transform.position));
         Host.Frame(FrameTime);
     }
 
@@ -128,7 +128,7 @@ public static class Player
     {
         for (int i = 1; i <= 6; i++)
         {
-            Host.PointerMove(Screen(from + (to - from) * (i / 6f)));
+            Host.PointerMove(ToScreen(from + (to - from) * (i / 6f)));
             Host.Frame(FrameTime);
         }
     }

@@ -53,8 +53,8 @@ public class Maze1Tests
         var bonuses = UnityEngine.Object.FindObjectsOfType<Bonus>().ToList();
         Assert.Equal(4, bonuses.Count);
         MazeCell start = grid.localPosToMazeCell(hero.transform.localPosition);
-        var walls = new[] { (Vector3.up, start.ExitUp), (Vector3.down, start.ExitDown), (Vector3.left, start.ExitLeft), (Vector3.right, start.ExitRight) };
-        Drag(s, hero, walls.First(w => !w.Item2).Item1 * 60);
+        var sides = new[] { (dir: Vector3.up, open: start.ExitUp), (dir: Vector3.down, open: start.ExitDown), (dir: Vector3.left, open: start.ExitLeft), (dir: Vector3.right, open: start.ExitRight) };
+        Drag(s, hero, sides.First(side => !side.open).dir * 60);
         Assert.Equal(start.cellPos(), hero.transform.localPosition);
 
         for (int i = 0; i < 300 && end; i++)

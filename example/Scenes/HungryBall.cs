@@ -22,8 +22,7 @@ namespace Scenes
             sage.arenaWallPrefab = Thing("wall", 1);
             sage.arenaWallPrefab.AddComponent<Wall>();
 
-            Emitter food = Drop("emitterFood", "food", 10, 0, 1, 3);
-            food.rate = 1;
+            Drop("emitterFood", "food", 10, 0, 1, 3).rate = 1;
             Drop("emitterBomb", "bomb", 0, -20, 0, 0).rate = 0.5f;
             Drop("emitterExtraTime", "extraTime", 0, 15, 0, 1).startDelay = 8;
             Drop("emitterEndPoint", "endPoint", 50, 0, 1, 1).capacityParticles = 1;

@@ -64,8 +64,7 @@ namespace Scenes
             Kit.Obj("prelevelSuperbonusGo", info, 0, -50).AddComponent<SpriteRenderer>();
             Kit.Obj("prelevelSuperbonusPointsGo", info, 0, -120).AddComponent<TextMeshPro>();
 
-            Maze2HeroStarter heroes = Kit.Obj("heroStarter", AppShell.Root).AddComponent<Maze2HeroStarter>();
-            heroes.parentGo = lives;
+            Kit.Obj("heroStarter", AppShell.Root).AddComponent<Maze2HeroStarter>().parentGo = lives;
             Kit.Obj("enemyStarter", AppShell.Root).AddComponent<Maze2EnemyStarter>().prelevelParentName = "prelevelEnemies";
 
             AchievementWordsStarter words = Kit.Obj("wordsStarter", AppShell.Root).AddComponent<AchievementWordsStarter>();

@@ -25,19 +25,20 @@ namespace Scenes
             GameObject puzzle = Kit.Obj("puzzle", AppShell.Play, -224, -32);
             for (int row = 0; row < Map.Length; row++)
             {
-                int x = 0, y = 32 + 64 * (Map.Length - 1 - row);
+                int x = 0;
+                float y = RiddlerSage.halfStep + RiddlerSage.step * (Map.Length - 1 - row);
                 foreach (char c in Map[row])
                 {
-                    if (c == '|') Put<Partition>(puzzle, "partition", 64 * x, y, Unit.Type.Partition).dir = Go.HorizontalVertical.Vertical;
+                    if (c == '|') Put<Partition>(puzzle, "partition", RiddlerSage.step * x, y, Unit.Type.Partition).dir = Go.HorizontalVertical.Vertical;
                     else if (c == 'H')
                     {
-                        GameObject hero = Put<RiddlerHero>(puzzle, "hero", 32 + 64 * x, y, default).gameObject;
+                        GameObject hero = Put<RiddlerHero>(puzzle, "hero", RiddlerSage.halfStep + RiddlerSage.step * x, y, default).gameObject;
                         hero.AddComponent<Touchable>();
                         Kit.Box2D(hero, 60, 60);
                     }
                     else if (c != '.')
                     {
-                        Unit u = Put<Unit>(puzzle, "", 32 + 64 * x, y, (Unit.Type)Kinds.IndexOf(c));
+                        Unit u = Put<Unit>(puzzle, "", RiddlerSage.halfStep + RiddlerSage.step * x, y, (Unit.Type)Kinds.IndexOf(c));
                         if (u.type == Unit.Type.Exit || u.type == Unit.Type.ExtraTime)
                         {
                             Bonus b = u.gameObject.AddComponent<Bonus>();

@@ -57,14 +57,14 @@ namespace UnityEngine
 		internal bool Asset { get { return asset || transform.parent != null && transform.parent.gameObject.Asset; } }
 		internal bool Live { get { return !destroyed && !Asset && activeInHierarchy; } }
 		internal void Add(Component c) { c.gameObject = this; components.Add(c); }
-		internal IEnumerable<GameObject> Tree(bool inactive)
+		internal IEnumerable<GameObject> Tree(bool includeInactive)
 		{
-			if (!inactive && !activeInHierarchy) yield break;
+			if (!includeInactive && !activeInHierarchy) yield break;
 			yield return this;
 			foreach (Transform c in transform.children.ToList())
-				foreach (GameObject g in c.gameObject.Tree(inactive)) yield return g;
+				foreach (GameObject g in c.gameObject.Tree(includeInactive)) yield return g;
 		}
-		internal IEnumerable<Component> InChildren(Type t, bool inactive) { return Tree(inactive).SelectMany(g => g.components).Where(t.IsInstanceOfType); }
+		internal IEnumerable<Component> InChildren(Type t, bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.components).Where(t.IsInstanceOfType); }
 
 		public static GameObject Find(string name) { return Host.Live().FirstOrDefault(g => g.name == name); }
 		public void SetActive(bool value) { activeSelf = value; if (value) Host.Wake(this); }
